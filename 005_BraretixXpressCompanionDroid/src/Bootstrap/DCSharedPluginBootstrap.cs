@@ -1,0 +1,13 @@
+using Braretix.XpressCompanion.Plugins.Shared;
+using MvvmCross.Platform.Plugins;
+
+namespace Braretix.XpressCompanion.Droid.Bootstrap
+{
+    /// <summary>
+    /// Empty subclass; MvvmCross finds it by type and loads the plugin at startup.
+    /// </summary>
+    public class DCSharedPluginBootstrap 
+        : MvxPluginBootstrapAction<PluginLoader>
+    {
+    }
+}

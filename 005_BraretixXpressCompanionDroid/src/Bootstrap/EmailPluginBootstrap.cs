@@ -1,0 +1,12 @@
+using MvvmCross.Platform.Plugins;
+using MvvmCross.Plugins.Email;
+
+namespace Braretix.XpressCompanion.Droid.Bootstrap
+{
+    /// <summary>
+    /// Empty subclass; MvvmCross finds it by type and loads the plugin at startup.
+    /// </summary>
+    public class EmailPluginBootstrap : MvxPluginBootstrapAction<PluginLoader>
+    {
+    }
+}

@@ -1,0 +1,37 @@
+using MvvmCross.Droid.Shared.Attributes;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V7.View;
+using Android.Support.V7.Widget;
+using Android.Support.V7.App;
+using Braretix.XpressCompanion.Core.ViewModels;
+using Braretix.XpressCompanion.Core.ViewModels.Droid;
+using Braretix.XpressCompanion.Core.ViewModels.Edition;
+using Android.Content;
+using MvvmCross.Binding.BindingContext;
+using Braretix.XpressCompanion.Droid.Resources;
+
+namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
+{
+    /// <summary>
+    /// Plain string edit dialog; it derives from the edit base, not the validation base, so it gets
+    /// no validation gating.
+    /// </summary>
+    [Register("braretix.xpresscompanion.droid.fragments.dialogs.edition.EditStringDialogFragment")]
+    [MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
+    public class EditStringDialogFragment : BaseEditDialogFragment<EditStringViewModel>
+    {
+        /// <summary>
+        /// Tag used to find an existing instance in the fragment manager; must stay unique among
+        /// dialogs.
+        /// </summary>
+        public const string FragmentTag = "StringEdit Dialog";
+
+        protected override int DialogLayout
+        {
+            get { return Resource.Layout.dialog_edit_content; }
+        }
+    }
+}

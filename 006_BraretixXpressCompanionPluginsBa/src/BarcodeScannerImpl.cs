@@ -1,0 +1,146 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Braretix.XpressCompanion.Plugins.Shared.Logging;
+using MvvmCross.Platform.Droid.Platform;
+using MvvmCross.Platform.Droid.Views;
+
+namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
+{
+    /// <summary>
+    /// Starts the picker activity and turns its result into a task. Only one scan may run at a
+    /// time, because a single pending task source is kept.
+    /// </summary>
+    class BarcodeScannerImpl : MvxAndroidTask, IBarcodeScanner
+    {
+        // Constants
+        public const int ScanRequestId = 10;
+
+        public const string ValuePatternKey = "BarcodePickerBarcodePattern";
+        public const string ManualInputTextKey = "ManualInputText";
+        public const string ScanResultKey = "BarcodePickerActivityResult";
+
+        // Private members
+        TaskCompletionSource<BarcodeScanResponse> m_TCS;
+        IDisposable m_CancellationRegistration;
+
+        // Methods
+        public BarcodeScannerImpl()
+        {
+
+        }
+
+        public Task<BarcodeScanResponse> ScanAsync(string manualInputText)
+        {
+            return ScanAsync(manualInputText, CancellationToken.None);
+        }
+
+        public Task<BarcodeScanResponse> ScanAsync(string valuePattern, string manualInputText)
+        {
+            return ScanAsync(valuePattern, manualInputText, CancellationToken.None);
+        }
+
+        public Task<BarcodeScanResponse> ScanAsync(string manualInputText, CancellationToken token)
+        {
+            return ScanAsync(string.Empty, manualInputText, token);
+        }
+
+        public Task<BarcodeScanResponse> ScanAsync(string valuePattern, string manualInputText, CancellationToken token)
+        {
+            // m_TCS is cleared only after the activity result has been handled, so a second call
+            // before that throws.
+            if (m_TCS != null)
+            {
+                throw new InvalidOperationException("Only one scan at a time is allowed.");
+            }
+
+            m_TCS = new TaskCompletionSource<BarcodeScanResponse>();
+            var i = new Android.Content.Intent(Android.App.Application.Context, typeof(BarcodePickerActivity));
+            i.PutExtra(ValuePatternKey, valuePattern);
+            i.PutExtra(ManualInputTextKey, manualInputText);
+
+            StartActivityForResult(ScanRequestId, i);
+
+            if (token != CancellationToken.None)
+            {
+                // Cancelling the token completes the task as canceled and closes the picker. When
+                // the activity result comes back later, the TrySet calls do nothing.
+                m_CancellationRegistration = token.Register(() =>
+                {
+                    if (m_TCS.TrySetCanceled() == true)
+                    {
+                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning canceled from cancellation token");
+                        DoOnActivity(activity => activity.FinishActivity(ScanRequestId), true);
+                    }
+                });
+            }
+
+            return m_TCS.Task;
+        }
+
+        protected override void ProcessMvxIntentResult(MvxIntentResultEventArgs result)
+        {
+            if (result.RequestCode == ScanRequestId)
+            {
+                // The returned task is not awaited; failures are passed to m_TCS inside it.
+                ManageResultAsync(result);
+            }
+            base.ProcessMvxIntentResult(result);
+        }
+
+        Task ManageResultAsync(MvxIntentResultEventArgs result)
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    if (result.ResultCode == Result.Ok)
+                    {
+                        var barcodeValue = string.Empty;
+                        if (result.Data != null && result.Data.HasExtra(BarcodeScannerImpl.ScanResultKey) == true)
+                        {
+                            barcodeValue = result.Data.GetStringExtra(BarcodeScannerImpl.ScanResultKey);
+                        }
+
+                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning completed (result=" + barcodeValue + ").");
+                        m_TCS.TrySetResult(new BarcodeScanResponse()
+                        {
+                            barcodeValue = barcodeValue,
+                            manualInputRequested = string.IsNullOrEmpty(barcodeValue) // If barcode is empty, manual input has been requested
+                        });
+                    }
+                    else
+                    {
+                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning canceled.");
+                        // A cancel result with a token registered gives a canceled task. Without a
+                        // token the caller gets an empty value instead, and manualInputRequested
+                        // stays false.
+                        if (m_CancellationRegistration != null)
+                        {
+                            m_TCS.TrySetCanceled();
+                        }
+                        else
+                        {
+                            m_TCS.TrySetResult(new BarcodeScanResponse()
+                            {
+                                barcodeValue = string.Empty
+                            });
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    m_TCS.TrySetException(ex);
+                }
+                finally
+                {
+                    // Clearing the task source here lets a new scan start only after this result
+                    // has been fully handled.
+                    m_CancellationRegistration?.Dispose();
+                    m_TCS = null;
+                }
+            });
+        }
+    }
+}

@@ -5,8 +5,6 @@ using MvvmCross.Platform.WeakSubscription;
 using System.Collections.Specialized;
 using Braretix.XpressCompanion.Core.Model;
 using Braretix.XpressCompanion.Core.Model.Extension;
-using Braretix.XpressCompanion.Core.Services.Config.Group;
-using Braretix.XpressCompanion.Core.Services.Config.Keyword;
 using Braretix.XpressCompanion.Plugins.Shared.Resources;
 using System.Linq;
 

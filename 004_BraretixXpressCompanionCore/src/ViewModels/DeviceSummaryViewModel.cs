@@ -1,7 +1,5 @@
 using MvvmCross.Core.ViewModels;
 using Braretix.XpressCompanion.Core.Model;
-using Braretix.XpressCompanion.Core.Services.Config.Group;
-using Braretix.XpressCompanion.Core.Services.Config.Keyword;
 
 namespace Braretix.XpressCompanion.Core.ViewModels
 {

@@ -6,7 +6,6 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Platform.WeakSubscription;
 using Braretix.XpressCompanion.Core.Model;
-using Braretix.XpressCompanion.Core.Services.Config;
 using  Braretix.XpressCompanion.Plugins.Shared.Resources;
 
 namespace Braretix.XpressCompanion.Core.ViewModels

@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using Braretix.XpressCompanion.Plugins.Shared.Resources;
-using Braretix.XpressCompanion.Plugins.Shared.Misc;
 using MvvmCross.Plugins.Email;
 using Braretix.XpressCompanion.Core.Model;
 

@@ -1045,6 +1045,12 @@ namespace Braretix.XpressCompanion.Droid
 			// aapt resource value: 0x7f0a00a0
 			public const int wrapper_messages_buttons = 2131361952;
 			
+			// aapt resource value: 0x7f0a00ce
+			public const int empty_list_container = 2131361998;
+			
+			// aapt resource value: 0x7f0a00cf
+			public const int navigation_edit_device_menu_cancel = 2131361999;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1313,6 +1319,9 @@ namespace Braretix.XpressCompanion.Droid
 			
 			// aapt resource value: 0x7f030048
 			public const int toolbar_viewpager_actionbar = 2130903112;
+			
+			// aapt resource value: 0x7f030049
+			public const int import_list_view = 2130903113;
 			
 			static Layout()
 			{

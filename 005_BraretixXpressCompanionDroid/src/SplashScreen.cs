@@ -67,7 +67,7 @@ namespace Braretix.XpressCompanion.Droid
         {
             base.OnCreate(bundle);
             CrashManager.Register(this, HockeyAppID, new XpressCompanionCrashManagerListener());
-            SetContentView(LayoutInflater.Inflate(Resource.Layout.SplashScreen, null));
+            SetContentView(LayoutInflater.Inflate(Resource.Layout.activity_splashscreen, null));
         }
 
         // The intent must be read before the base call, because that call leads to the first

@@ -243,3 +243,20 @@ namespace MvvmCross.Platform.WeakSubscription
             => new MvxNotifyCollectionChangedEventSubscription(source, eventHandler);
     }
 }
+
+namespace MvvmCross.Platform.IoC
+{
+    /// <summary>Keeps a view out of the view model to view lookup.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class MvxUnconventionalAttribute : Attribute
+    {
+    }
+}
+
+namespace MvvmCross.Platform.Converters
+{
+    /// <summary>Converts bound values; the app's bindings use none.</summary>
+    public interface IMvxValueConverter
+    {
+    }
+}

@@ -310,6 +310,12 @@ namespace MvvmCross.Core.ViewModels
 
 namespace MvvmCross.Core.Views
 {
+    public interface IMvxViewPresenter
+    {
+        void Show(MvvmCross.Core.ViewModels.MvxViewModelRequest request);
+        void ChangePresentation(MvvmCross.Core.ViewModels.MvxPresentationHint hint);
+    }
+
     public interface IMvxViewDispatcher : IMvxMainThreadDispatcher
     {
         bool ShowViewModel(MvvmCross.Core.ViewModels.MvxViewModelRequest request);

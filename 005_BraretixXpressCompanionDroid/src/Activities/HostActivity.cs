@@ -35,7 +35,7 @@ namespace Braretix.XpressCompanion.Droid.Activities
         {
             base.OnCreate(bundle);
 
-            SetContentView(Resource.Layout.host_view);
+            SetContentView(Resource.Layout.activity_host);
 
             DrawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
 

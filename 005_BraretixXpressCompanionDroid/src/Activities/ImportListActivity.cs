@@ -55,7 +55,7 @@ namespace Braretix.XpressCompanion.Droid.Activities
                 }
                 else
                 {
-                    Snackbar.Make(FindViewById(Resource.Id.empty_list_container), Resource.String.allow_file_storage_access_request_text, Snackbar.LengthIndefinite)
+                    Snackbar.Make(FindViewById(Resource.Id.empty_list_container), Resource.String.permission_storage_import_rationale_request, Snackbar.LengthIndefinite)
                             .SetAction(Android.Resource.String.Ok, v =>
                             {
                                 ActivityCompat.RequestPermissions(this, permissions, RequestImportStoragePermissionId);
@@ -82,11 +82,11 @@ namespace Braretix.XpressCompanion.Droid.Activities
                 {
                     // On denial the user confirms a dialog, then the import is cancelled so the
                     // screen does not wait for a file.
-                    new Android.Support.V7.App.AlertDialog.Builder(this).SetTitle(GetString(Resource.String.file_storage_permission_denied_title))
-                                                 .SetMessage(Resource.String.file_storage_permission_denied_text)
+                    new Android.Support.V7.App.AlertDialog.Builder(this).SetTitle(GetString(Resource.String.permission_storage_import_no_permission_title))
+                                                 .SetMessage(Resource.String.permission_storage_import_no_permission_message)
                                                  .SetPositiveButton(Android.Resource.String.Ok, (object s, DialogClickEventArgs e) =>
                                                  {
-                                                     Toast.MakeText(this, Resource.String.file_storage_permission_denied_status_message, ToastLength.Long).Show();
+                                                     Toast.MakeText(this, Resource.String.import_cancelled_toast, ToastLength.Long).Show();
                                                      ViewModel.CancelImportDeviceListCommand.Execute(null);
                                                  })
                                                  .Show();

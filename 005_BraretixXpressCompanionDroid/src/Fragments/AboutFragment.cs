@@ -25,12 +25,12 @@ namespace Braretix.XpressCompanion.Droid.Fragments
     [Register("braretix.xpresscompanion.droid.fragments.AboutFragment")]
     public class AboutFragment : BaseFragment<AboutViewModel>
     {
-        protected override int FragmentId { get { return Resource.Layout.FragmentAbout; } }
+        protected override int FragmentId { get { return Resource.Layout.fragment_about; } }
         /// <summary>
         /// Setting a menu id makes the base fragment ask the host activity to update its menu on
         /// resume.
         /// </summary>
-        protected override int MenuResourceId { get { return Resource.Id.menu_about; } }
+        protected override int MenuResourceId { get { return Resource.Id.drawer_nav_footer_about; } }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -38,12 +38,12 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
             // The title is set on the parent activity, so it replaces whatever title the previous
             // fragment set.
-            Title = Resources.GetString(Resource.String.menu_about_title);
+            Title = Resources.GetString(Resource.String.nav_about);
 
             // The version name is read from the installed package at each view creation, not from
             // a constant.
-            view.FindViewById<TextView>(Resource.Id.tvAppVersion).Text = Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, PackageInfoFlags.MatchAll).VersionName;
-            view.FindViewById<TextView>(Resource.Id.tvAndroidVersion).Text = Android.OS.Build.VERSION.Release;
+            view.FindViewById<TextView>(Resource.Id.about_app_version_textview).Text = Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, PackageInfoFlags.MatchAll).VersionName;
+            view.FindViewById<TextView>(Resource.Id.about_os_version_textview).Text = Android.OS.Build.VERSION.Release;
 
             return view;
         }

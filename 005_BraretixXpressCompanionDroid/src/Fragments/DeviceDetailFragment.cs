@@ -8,11 +8,9 @@ using Android.Views;
 using Android.Widget;
 using Braretix.XpressCompanion.Core;
 using Braretix.XpressCompanion.Core.Helpers;
-using Braretix.XpressCompanion.Core.SharedModels;
 using Braretix.XpressCompanion.Core.ViewModels;
 using Braretix.XpressCompanion.Core.ViewModels.Droid;
 using Braretix.XpressCompanion.Droid.Activities;
-using Braretix.XpressCompanion.Droid.Adapters;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.Droid.Views;
@@ -29,18 +27,18 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 	/// Placed in the host's contentFrame and pushed onto the back stack, so Back returns to the
 	/// list.
 	/// </summary>
-	[MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Register("braretix.xpresscompanion.droid.fragments.DeviceDetailFragment")]
 	public class DeviceDetailFragment : BaseFragment<DeviceDetailViewModel>
 	{
 		protected override int FragmentId
 		{
-			get { return Resource.Layout.DeviceDetail; }
+			get { return Resource.Layout.fragment_device_detail; }
 		}
 
 		protected override int MenuResourceId
 		{
-			get { return Resource.Id.navigation_device_scan_list; }
+			get { return Resource.Id.drawer_nav_device_list; }
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)
@@ -66,7 +64,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
-			inflater.Inflate(Resource.Menu.devicedetail, menu);
+			inflater.Inflate(Resource.Menu.device_detail_menu, menu);
 
 			base.OnCreateOptionsMenu(menu, inflater);
 		}
@@ -75,10 +73,10 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 		{
 			switch (item.ItemId)
 			{
-				case Resource.Id.navigation_device_detail_menu_delete:
+				case Resource.Id.delete_device_menu:
 					// Deletion itself is handled by the view model; this only triggers the
 					// command.
-					ViewModel.DeleteDevice.Execute();
+					ViewModel.DeleteDevice.Execute(null);
 					break;
 			}
 

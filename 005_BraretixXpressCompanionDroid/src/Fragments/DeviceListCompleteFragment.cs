@@ -12,7 +12,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 	/// <summary>
 	/// Placed in the host's contentFrame; the third argument pushes it onto the back stack.
 	/// </summary>
-	[MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Register("braretix.xpresscompanion.droid.fragments.DeviceListCompleteFragment")]
 	public class DeviceListCompleteFragment : MvxFragment<DeviceListCompleteViewModel>
 	{
@@ -21,7 +21,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 			base.OnCreateView(inflater, container, savedInstanceState);
 
 			// The view returned by base is discarded; only this bound layout is shown.
-			return this.BindingInflate(Resource.Layout.DeviceListComplete, null);
+			return this.BindingInflate(Resource.Layout.fragment_scanned_device_list, null);
 		}
 	}
 }

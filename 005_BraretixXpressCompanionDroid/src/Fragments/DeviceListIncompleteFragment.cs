@@ -13,7 +13,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 	/// Second pager tab; it uses the same layout as the complete tab, bound to the incomplete view
 	/// model.
 	/// </summary>
-	[MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Register("braretix.xpresscompanion.droid.fragments.DeviceListIncompleteFragment")]
 	public class DeviceListIncompleteFragment : MvxFragment<DeviceListIncompleteViewModel>
 	{
@@ -21,7 +21,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			return this.BindingInflate(Resource.Layout.DeviceListComplete, null);
+			return this.BindingInflate(Resource.Layout.fragment_scanned_device_list, null);
 		}
 	}
 }

@@ -7,7 +7,6 @@ using Android.Views;
 using Braretix.XpressCompanion.Core.ViewModels;
 using Braretix.XpressCompanion.Core.ViewModels.Droid;
 using Braretix.XpressCompanion.Droid.Activities;
-using Braretix.XpressCompanion.Droid.Adapters;
 using Braretix.XpressCompanion.Droid.Fragments.Messages;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Droid.FullFragging.Fragments;
@@ -23,20 +22,20 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 	/// <summary>
 	/// Placed in the host's contentFrame and pushed onto the back stack.
 	/// </summary>
-	[MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Register("braretix.xpresscompanion.droid.fragments.DeviceListViewPagerFragment")]
 	public class DeviceListViewPagerFragment : BaseFragment<DeviceListViewPagerViewModel>
 	{
 		protected override int FragmentId
 		{
-			get { return Resource.Layout.DeviceListViewPager; }
+			get { return Resource.Layout.fragment_scanned_device_list_viewpager; }
 		}
 
 		protected override int MenuResourceId
 		{
 			// Detail and edit screens use the same id, so all three keep the scan-list menu entry
 			// checked.
-			get { return Resource.Id.navigation_device_scan_list; }
+			get { return Resource.Id.drawer_nav_device_list; }
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)
@@ -51,16 +50,16 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 		{
 			var view = base.OnCreateView(inflater, container, savedInstanceState);
 
-			Title = Resources.GetString(Resource.String.navigation_device_scan_list);
+			Title = Resources.GetString(Resource.String.nav_device_list);
 
-			var viewPager = view.FindViewById<ViewPager>(Resource.Id.pager);
+			var viewPager = view.FindViewById<ViewPager>(Resource.Id.scanned_device_list_viewpager);
 			if (viewPager != null)
 			{
 				// List order is tab order: Complete is the first tab and Incomplete the second.
 				var fragmentInfos = new List<MvxCachingFragmentStatePagerAdapter.FragmentInfo>
 				{
-					new MvxCachingFragmentStatePagerAdapter.FragmentInfo(Resources.GetString(Resource.String.status_complete), typeof(DeviceListCompleteFragment), typeof(DeviceListCompleteViewModel)),
-					new MvxCachingFragmentStatePagerAdapter.FragmentInfo(Resources.GetString(Resource.String.status_incomplete), typeof(DeviceListIncompleteFragment), typeof(DeviceListIncompleteViewModel))
+					new MvxCachingFragmentStatePagerAdapter.FragmentInfo(Resources.GetString(Resource.String.filter_on_complete), typeof(DeviceListCompleteFragment), typeof(DeviceListCompleteViewModel)),
+					new MvxCachingFragmentStatePagerAdapter.FragmentInfo(Resources.GetString(Resource.String.filter_on_incomplete), typeof(DeviceListIncompleteFragment), typeof(DeviceListIncompleteViewModel))
 				};
 				// ChildFragmentManager is used because the pages live inside this fragment.
 				viewPager.Adapter = new MvxCachingFragmentStatePagerAdapter(Activity, ChildFragmentManager, fragmentInfos);
@@ -72,7 +71,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
-			inflater.Inflate(Resource.Menu.devicelist, menu);
+			inflater.Inflate(Resource.Menu.scanned_device_list_menu, menu);
 
 			base.OnCreateOptionsMenu(menu, inflater);
 		}
@@ -81,8 +80,8 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 		{
 			switch (item.ItemId)
 			{
-				case Resource.Id.navigation_device_scan_list_menu_clear:
-					ViewModel.ClearDeviceList.Execute();
+				case Resource.Id.clear_device_list_menu:
+					ViewModel.ClearDeviceList.Execute(null);
 					break;
 			}
 

@@ -3,7 +3,6 @@ using Braretix.XpressCompanion.Core;
 using Braretix.XpressCompanion.Core.ViewModels;
 using Braretix.XpressCompanion.Core.ViewModels.Droid;
 using Braretix.XpressCompanion.Core.ViewModels.Edition;
-using Braretix.XpressCompanion.Droid.Adapters;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Droid.FullFragging.Fragments;
@@ -21,18 +20,18 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 	/// <summary>
 	/// Placed in the host's contentFrame and pushed onto the back stack.
 	/// </summary>
-	[MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Register("braretix.xpresscompanion.droid.fragments.EditDeviceFragment")]
 	public class EditDeviceFragment : BaseFragment<EditDeviceViewModel>
 	{
 		protected override int FragmentId
 		{
-			get { return Resource.Layout.EditDevice; }
+			get { return Resource.Layout.fragment_device_edit; }
 		}
 
 		protected override int MenuResourceId
 		{
-			get { return Resource.Id.navigation_device_scan_list; }
+			get { return Resource.Id.drawer_nav_device_list; }
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)
@@ -57,7 +56,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
-			inflater.Inflate(Resource.Menu.editdevice, menu);
+			inflater.Inflate(Resource.Menu.edit_menu, menu);
 
 			base.OnCreateOptionsMenu(menu, inflater);
 		}
@@ -70,11 +69,11 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 				// Any item other than apply cancels the edit, including ids this menu does not
 				// define.
 				default:
-					ViewModel.CancelCommand.Execute();
+					ViewModel.CancelCommand.Execute(null);
 					break;
 
-				case Resource.Id.navigation_edit_device_menu_apply_device:
-					ViewModel.ApplyCommand.Execute();
+				case Resource.Id.save_menu:
+					ViewModel.ApplyCommand.Execute(null);
 					break;
 			}
 

@@ -52,14 +52,14 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			View view = this.BindingInflate(Resource.Layout.NavigationView, null);
+			View view = this.BindingInflate(Resource.Layout.drawer_content, null);
 
-			m_NavigationView = view.FindViewById<NavigationView>(Resource.Id.nav_view);
+			m_NavigationView = view.FindViewById<NavigationView>(Resource.Id.drawer_navigation_view);
 			m_NavigationView.SetNavigationItemSelectedListener(this);
 			// The scan list is the starting screen, so its entry is checked first.
-			CheckNavigationItem(m_NavigationView.Menu.FindItem(Resource.Id.navigation_device_scan_list));
+			CheckNavigationItem(m_NavigationView.Menu.FindItem(Resource.Id.drawer_nav_device_list));
 
-			var textView = view.FindViewById<TextView>(Resource.Id.nav_header);
+			var textView = view.FindViewById<TextView>(Resource.Id.navigation_header_container);
 			if (textView != null)
 			{
 				var set = this.CreateBindingSet<MenuFragment, MenuViewModel>();
@@ -98,20 +98,20 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 			switch (item.ItemId)
 			{
-				case Resource.Id.navigation_device_scan_list:
+				case Resource.Id.drawer_nav_device_list:
 					CheckNavigationItem(item);
-					ViewModel.NavigateToScannedDeviceList.Execute();
+					ViewModel.NavigateToScannedDeviceList.Execute(null);
 					break;
 
 				// Emailing is an action, not a destination, so the checked entry is left
 				// unchanged.
-				case Resource.Id.navigation_email_device_list:
+				case Resource.Id.drawer_action_mail_device_list:
 					BeginEmailingDeviceList();
 					break;
 
-				case Resource.Id.navigation_about:
+				case Resource.Id.drawer_nav_footer_about:
 					CheckNavigationItem(item);
-					ViewModel.NavigateToAbout.Execute();
+					ViewModel.NavigateToAbout.Execute(null);
 					break;
 			}
 		}
@@ -150,15 +150,15 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 						return;
 					}
 
-					Snackbar.Make(((Android.App.Activity)Activity).FindViewById(Resource.Id.container),
-						Resource.String.label_storage_permission_required_explanation, Snackbar.LengthIndefinite)
+					Snackbar.Make(((Android.App.Activity)Activity).FindViewById(Resource.Id.main_frame),
+						Resource.String.permission_storage_export_rationale_request, Snackbar.LengthIndefinite)
 						.SetAction(Android.Resource.String.Ok, v => RequestPermissions(requestPermissions, RequestStoragePermissionId))
 						.Show();
 				});
 				return;
 			}
 
-			ViewModel.EmailDeviceListCommand.Execute();
+			ViewModel.EmailDeviceListCommand.Execute(null);
 		}
 
 		public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
@@ -169,13 +169,13 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 				// Only the first entry, the read permission, is checked.
 				if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
 				{
-					ViewModel.EmailDeviceListCommand.Execute();
+					ViewModel.EmailDeviceListCommand.Execute(null);
 				}
 				else
 				{
 					new AlertDialog.Builder(Activity)
-						.SetTitle(Resource.String.label_permission_denied)
-						.SetMessage(Resource.String.label_storage_request_failed)
+						.SetTitle(Resource.String.permission_storage_export_no_permission_title)
+						.SetMessage(Resource.String.permission_storage_export_no_permission_message)
 						.SetPositiveButton(Android.Resource.String.Ok, (s, e) => { })
 						.Show();
 				}

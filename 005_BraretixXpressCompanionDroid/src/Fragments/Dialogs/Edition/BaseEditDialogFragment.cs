@@ -13,7 +13,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
 		{
 			// Only the positive button is set, so no negative button appears unless a subclass
 			// sets NegativeStringId.
-			PositiveStringId = Resource.String.label_OK;
+			PositiveStringId = Resource.String.editdialog_apply;
 		}
 
 		protected override string Title
@@ -27,12 +27,12 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
 
 		protected override void OnPositiveCommand(Android.Content.DialogClickEventArgs e, Android.Views.View view)
 		{
-			ViewModel.ApplyCommand.Execute();
+			ViewModel.ApplyCommand.Execute(null);
 		}
 
 		protected override void OnNegativeCommand(Android.Content.DialogClickEventArgs e)
 		{
-			ViewModel.CancelCommand.Execute();
+			ViewModel.CancelCommand.Execute(null);
 		}
 	}
 }

@@ -12,7 +12,6 @@ using Braretix.XpressCompanion.Core.ViewModels.Droid;
 using Braretix.XpressCompanion.Core.ViewModels.Edition;
 using Android.Content;
 using MvvmCross.Binding.BindingContext;
-using Braretix.XpressCompanion.Droid.Resources;
 
 namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
 {

@@ -18,7 +18,7 @@ using Braretix.XpressCompanion.Core.ViewModels.Droid;
 
 namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
 {
-	[MvvmCross.Droid.Shared.Attributes.MvxFragment(typeof(HostViewModel), Resource.Id.contentFrame, true)]
+	[MvvmCross.Droid.Shared.Attributes.MvxFragment(typeof(HostViewModel), Resource.Id.content_frame, true)]
 	[Android.Runtime.Register("braretix.xpresscompanion.droid.fragments.dialogs.edition.EditHostnameDialogFragment")]
 	public class EditHostnameDialogFragment : BaseValidationDialogFragment<EditHostnameViewModel>
 	{
@@ -32,7 +32,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
 		/// The dialog view is bound to this layout and added through
 		/// BaseDialogFragment.DialogLayout.
 		/// </summary>
-		protected override int DialogLayout { get => Braretix.XpressCompanion.Resource.Layout.EditAlphaOrPunctualString; }
+		protected override int DialogLayout { get => Resource.Layout.dialog_edit_string; }
 
 		/// <summary>
 		/// A public parameterless constructor is needed by the new() constraint and by Android when

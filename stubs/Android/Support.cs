@@ -62,6 +62,7 @@ namespace Android.Support.V4.App
                 else
                 {
                     OnResume();
+                    Console.WriteLine("fragment: " + GetType().Name);
                 }
                 State++;
                 m_ChildFragmentManager?.MoveToState(State);

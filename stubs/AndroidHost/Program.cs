@@ -206,7 +206,7 @@ static class Program
         foreach (var property in viewModel?.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0) ?? new PropertyInfo[0])
         {
             var value = property.GetValue(viewModel);
-            if (value is string || value is ValueType)
+            if (property.PropertyType == typeof(string) || property.PropertyType.IsPrimitive || property.PropertyType == typeof(Guid))
                 Console.WriteLine($"    {property.Name}: {value}");
             else if (value is IEnumerable list)
                 foreach (var item in list)

@@ -73,7 +73,7 @@ namespace MvvmCross.Droid.Support.V4
         }
     }
 
-    /// <summary>Pages of fragments, each with a new view model of its type.</summary>
+    /// <summary>Pages of fragments, each with a view model of its type; a page the fragment manager still holds is reused.</summary>
     public class MvxCachingFragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
     {
         public class FragmentInfo
@@ -107,6 +107,9 @@ namespace MvvmCross.Droid.Support.V4
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
             var info = m_Fragments[position];
+            var cached = m_FragmentManager.FindFragmentByTag(info.Title);
+            if (cached != null)
+                return cached;
             var fragment = (MvxFragment)Activator.CreateInstance(info.FragmentType);
             fragment.ViewModel = Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(new MvxViewModelRequest(info.ViewModelType, null, null, null), null);
             m_Transaction = m_Transaction ?? m_FragmentManager.BeginTransaction();

@@ -251,7 +251,7 @@ namespace Braretix.XpressCompanion.Core.ViewModels
             var existingDevice = ProjectManager.Instance.Devices.FirstOrDefault(d => MacAddressHelper.MacAddressIdentical(d.MacAddress, macAddress));
             if (existingDevice != null)
             {
-                throw new DuplicateDeviceMacAddressException(existingDevice.Id, existingDevice.Hostname, existingDevice.Hostname, existingDevice.HostId);
+                throw new DuplicateDeviceMacAddressException(existingDevice.Id, existingDevice.Hostname, existingDevice.MacAddress, existingDevice.HostId);
             }
 
             // Starts from the device's default hostname. The incremented name replaces it only

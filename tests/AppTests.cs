@@ -6,6 +6,8 @@ namespace Braretix.XpressCompanion.Tests
     public class AppTests
     {
         private const string Label = "XC1-0123abcd-0000-1111-2222-333344445555 MAC:00-1A-2B-3C-4D-5E";
+        private const string TwoDevices = "tap AddController\ncamera " + Label + "\nok\n"
+            + "tap AddController\nmenu Manual input\ntype Hostname AHU-7\ntype MacAddress 00-1A-2B-3C-4D-5F\nmenu save_menu\n";
         private const string ScannedDevice = "Id: 1, Hostname: XC1-3C4D5E, MacAddress: 00:1A:2B:3C:4D:5E, HostId: XC1-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 1";
 
         [Fact]
@@ -47,6 +49,40 @@ namespace Braretix.XpressCompanion.Tests
             Assert.Contains("fragment EditDeviceFragment", output);
             Assert.Contains("error Errors['Hostname']: A hostname is required", output);
             Assert.Contains("    - Id: 1, Hostname: AHU-7, MacAddress: 00:1a:2b:3c:4d:5f, HostId: XC2-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 2\n", output);
+        }
+    
+        [Fact]
+        public void DetailsEditOnlyWhatTheDeviceAllowsAndRefuseTakenValues()
+        {
+            var output = Run(NewDevice(), TwoDevices + "tap ShowDetailedDeviceInfo 1\ntap EditMacAddress\ntap EditHostname\ntype Value ahu-7\nok\nscreen\ntype Value CTRL-1\nok\nscreen\n"
+                + "back\ntap ShowDetailedDeviceInfo 2\ntap EditMacAddress\ntype Value 00-1A-2B-3C-4D-60\nok\nback\nscreen\n");
+
+            Assert.Contains("error Errors['Value']: Another device has this hostname", output);
+            Assert.Contains("screen: HostActivity \"CTRL-1\"", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "dialog: MAC address \\| \\[OK\\]"));
+            Assert.EndsWith("- Id: 1, Hostname: CTRL-1, MacAddress: 00:1A:2B:3C:4D:5E, HostId: XC1-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 1\n"
+                + "    - Id: 2, Hostname: AHU-7, MacAddress: 00:1A:2B:3C:4D:60, HostId: , ModelName: N/A\n", output);
+        }
+
+        [Fact]
+        public void DeletingFromTheDetailsRemovesTheDeviceAndReturnsToTheList()
+        {
+            var device = NewDevice();
+            var output = Run(device, TwoDevices + "tap ShowDetailedDeviceInfo 1\nmenu delete_device_menu\nscreen\n");
+
+            Assert.Contains("screen: HostActivity \"Devices\"", output);
+            Assert.EndsWith("DeviceCompleteScore: 1/1\n", Run(device, "menu About\nscreen\n").Split("    navigation_header_container")[0]);
+        }
+
+        [Fact]
+        public void ClearingTheListAsksFirst()
+        {
+            var device = NewDevice();
+            var output = Run(device, TwoDevices + "menu clear_device_list_menu\ncancel\nscreen\nmenu clear_device_list_menu\nok\n");
+
+            Assert.Contains("dialog: Clear the list | Delete every device of the list? | [Cancel] | [Clear]", output);
+            Assert.Contains("DeviceCompleteScore: 2/2", output);
+            Assert.Contains("DeviceCompleteScore: 0/0", Run(device, "screen\n"));
         }
     }
 }

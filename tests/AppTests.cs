@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 using static Braretix.XpressCompanion.Tests.AppRun;
 
@@ -8,6 +9,7 @@ namespace Braretix.XpressCompanion.Tests
         private const string Label = "XC1-0123abcd-0000-1111-2222-333344445555 MAC:00-1A-2B-3C-4D-5E";
         private const string TwoDevices = "tap AddController\ncamera " + Label + "\nok\n"
             + "tap AddController\nmenu Manual input\ntype Hostname AHU-7\ntype MacAddress 00-1A-2B-3C-4D-5F\nmenu save_menu\n";
+        private const string FourRows = "Hostname;Mac Address;Host ID\nAHU-1;00-1A-2B-3C-4D-5E;XC1-0123abcd-0000-1111-2222-333344445555\nAHU-2;;\n;00:1A:2B:3C:4D:5F;\nAHU-1;00:1A:2B:3C:4D:61;\n";
         private const string ScannedDevice = "Id: 1, Hostname: XC1-3C4D5E, MacAddress: 00:1A:2B:3C:4D:5E, HostId: XC1-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 1";
 
         [Fact]
@@ -83,6 +85,42 @@ namespace Braretix.XpressCompanion.Tests
             Assert.Contains("dialog: Clear the list | Delete every device of the list? | [Cancel] | [Clear]", output);
             Assert.Contains("DeviceCompleteScore: 2/2", output);
             Assert.Contains("DeviceCompleteScore: 0/0", Run(device, "screen\n"));
+        }
+    
+        [Fact]
+        public void AFileOpenedWithTheAppIsMergedIntoTheStoredList()
+        {
+            var device = NewDevice();
+            File.WriteAllText(Path.Combine(device, "list.csv"), FourRows);
+            File.WriteAllText(Path.Combine(device, "again.csv"), "Hostname,Mac Address\nAHU-1,00:1A:2B:3C:4D:5E\nAHU-9,00:1A:2B:3C:4D:5F\n");
+            File.WriteAllText(Path.Combine(device, "nohost.csv"), "Name,Mac Address\nX,00:1A:2B:3C:4D:70\n");
+
+            var output = Run(device, "screen\ntab Incomplete\nscreen\n", "list.csv");
+            Assert.Contains("toast: 3 devices imported, 1 ignored", output);
+            Assert.Contains("DeviceCompleteScore: 1/3", output);
+            Assert.Contains("    - Id: 2, Hostname: AHU-2, MacAddress: , HostId: , ModelName: N/A\n    - Id: 3, Hostname: , MacAddress: 00:1A:2B:3C:4D:5F,", output);
+
+            output = Run(device, "screen\n", "again.csv");
+            Assert.Contains("toast: 2 devices imported", output);
+            Assert.Contains("DeviceCompleteScore: 2/3", output);
+            Assert.Contains("- Id: 3, Hostname: AHU-9, MacAddress: 00:1A:2B:3C:4D:5F,", output);
+
+            output = Run(device, "screen\n", "content://nohost.csv");
+            Assert.Contains("toast: The file has no Hostname column: nothing was imported", output);
+            Assert.Contains("activity: HostActivity", output);
+        }
+
+        [Fact]
+        public void IncompleteDevicesAreCompletedWithAHostnameOrAScan()
+        {
+            var device = NewDevice();
+            File.WriteAllText(Path.Combine(device, "list.csv"), FourRows);
+            var output = Run(device, "tab Incomplete\ntap ShowDetailedDeviceInfo 3\ntype Value AHU-3\nok\n"
+                + "tap ShowDetailedDeviceInfo 2\ncamera XC2-0123abcd-0000-1111-2222-333344445555 MAC:00-1A-2B-3C-4D-62\nscreen\ntab Complete\nscreen\n", "list.csv");
+
+            Assert.Contains("DeviceCompleteScore: 3/3", output);
+            Assert.Contains("    - Id: 3, Hostname: AHU-3, MacAddress: 00:1A:2B:3C:4D:5F, HostId: , ModelName: N/A\n"
+                + "    - Id: 2, Hostname: AHU-2, MacAddress: 00:1A:2B:3C:4D:62, HostId: XC2-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 2\n", output);
         }
     }
 }

@@ -122,5 +122,25 @@ namespace Braretix.XpressCompanion.Tests
             Assert.Contains("    - Id: 3, Hostname: AHU-3, MacAddress: 00:1A:2B:3C:4D:5F, HostId: , ModelName: N/A\n"
                 + "    - Id: 2, Hostname: AHU-2, MacAddress: 00:1A:2B:3C:4D:62, HostId: XC2-0123abcd-0000-1111-2222-333344445555, ModelName: Xpress Controller 2\n", output);
         }
+    
+        [Fact]
+        public void TheListIsMailedAsACsvThatImportsBackWithoutTwins()
+        {
+            var device = NewDevice();
+            File.WriteAllText(Path.Combine(device, "mac.csv"), "Hostname,Mac Address\n,00:1A:2B:3C:4D:70\n");
+            var output = Run(device, $"tap AddController\ncamera {Label}\nok\nmenu Email device list\n", "mac.csv");
+
+            Assert.Contains("mail: to: ; subject: Controller list; body: The list of registered controllers is attached.\n", output);
+            var attachment = output.Split("  attachment: ")[1].Trim();
+            var lines = File.ReadAllLines(attachment);
+            Assert.Equal(File.ReadAllText(Path.Combine(device, "sdcard", "Xpress Companion", "DeviceList.csv")), File.ReadAllText(attachment));
+            Assert.Equal("Hostname,Mac Address,Model Type,Host ID,Manual Input,Timestamp", lines[0]);
+            Assert.StartsWith("\"\",\"00:1A:2B:3C:4D:70\",\"N/A\",\"\",\"False\",", lines[1]);
+            Assert.StartsWith("\"XC1-3C4D5E\",\"00:1A:2B:3C:4D:5E\",\"XC1\",\"XC1-0123abcd-0000-1111-2222-333344445555\",\"False\",", lines[2]);
+
+            output = Run(device, "screen\n", attachment);
+            Assert.Contains("toast: 2 devices imported", output);
+            Assert.Contains("DeviceCompleteScore: 1/2", output);
+        }
     }
 }

@@ -93,7 +93,7 @@ namespace Braretix.XpressCompanion.Core.Services.Export
                     // Headers are matched exactly. An unknown header gives an empty cell, but its
                     // delimiter is still written.
                     if (header == "Hostname")
-                        contentToBeAppended = "\"" + device.Hostname.Replace("\"", "\"\"") + "\"";
+                        contentToBeAppended = "\"" + device.Hostname?.Replace("\"", "\"\"") + "\"";
                     else if (header == "Mac Address")
                         contentToBeAppended = "\"" + device.MacAddress + "\"";
                     else if (header == "Model Type")

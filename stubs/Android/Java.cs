@@ -118,30 +118,18 @@ namespace Android.Runtime
 
     /// <summary>
     /// Maps Java class names to managed types, through the tables that binding assemblies register
-    /// for their packages.
+    /// for their packages. No Java object comes from a Java side here, so none is looked up.
     /// </summary>
     public static class TypeManager
     {
-        private static readonly Dictionary<string, Converter<string, Type>> m_Packages = new Dictionary<string, Converter<string, Type>>();
-
         public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups)
         {
-            for (int i = 0; i < packages.Length; i++)
-                m_Packages[packages[i]] = lookups[i];
         }
 
         /// <summary>The managed name of a "java/name:Managed.Name" entry, or null.</summary>
         public static string LookupTypeMapping(string[] mappings, string javaType)
         {
             return mappings.Where(m => m.StartsWith(javaType + ":")).Select(m => m.Substring(javaType.Length + 1)).FirstOrDefault();
-        }
-
-        /// <summary>The managed type of a Java class, through its package's registered lookup.</summary>
-        public static Type GetJavaToManagedType(string javaType)
-        {
-            var package = javaType.Substring(0, Math.Max(0, javaType.LastIndexOf('/')));
-            Converter<string, Type> lookup;
-            return m_Packages.TryGetValue(package, out lookup) ? lookup(javaType) : null;
         }
     }
 }

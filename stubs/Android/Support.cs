@@ -526,7 +526,6 @@ namespace Android.Support.V7.App
     {
         private readonly Dictionary<int, Button> m_Buttons = new Dictionary<int, Button>();
         private readonly Dictionary<int, EventHandler<DialogClickEventArgs>> m_Handlers = new Dictionary<int, EventHandler<DialogClickEventArgs>>();
-        private EventHandler<DialogClickEventArgs> m_ItemsHandler;
 
         private AlertDialog(Context context) : base(context) { }
 
@@ -550,13 +549,6 @@ namespace Android.Support.V7.App
                 return;
             }
             m_Handlers[(int)which]?.Invoke(this, new DialogClickEventArgs((int)which));
-            Dismiss();
-        }
-
-        /// <summary>Chooses an item, as the user does.</summary>
-        public void Choose(int index)
-        {
-            m_ItemsHandler?.Invoke(this, new DialogClickEventArgs(index));
             Dismiss();
         }
 
@@ -586,7 +578,6 @@ namespace Android.Support.V7.App
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
             {
                 m_Dialog.Items = items;
-                m_Dialog.m_ItemsHandler = handler;
                 return this;
             }
 

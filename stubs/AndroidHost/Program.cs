@@ -75,8 +75,13 @@ static class Program
                 break;
             case "menu": Menu(activity, rest); break;
             case "tab": Tab(activity, rest); break;
-            case "ok": dialog.Press(DialogButtonType.Positive); break;
-            case "cancel": dialog.Press(DialogButtonType.Negative); break;
+            case "ok":
+            case "cancel":
+                if (dialog == null)
+                    Console.WriteLine("host: no dialog is shown");
+                else
+                    dialog.Press(words[0] == "ok" ? DialogButtonType.Positive : DialogButtonType.Negative);
+                break;
             case "camera": Android.Hardware.Camera.HoldUp(rest); break;
             case "back": activity.OnBackPressed(); break;
             case "screen": Screen(activity); break;

@@ -297,7 +297,6 @@ namespace Android.Gms.Vision.Barcodes
     public class Barcode : Java.Lang.Object
     {
         public string RawValue { get; set; }
-        public BarcodeFormat Format { get; set; }
     }
 
     /// <summary>Reads the text of the label in a frame as one QR code; the same text keeps its id.</summary>
@@ -319,7 +318,7 @@ namespace Android.Gms.Vision.Barcodes
             {
                 if (!m_Values.Contains(text))
                     m_Values.Add(text);
-                items.Put(m_Values.IndexOf(text), new Barcode { RawValue = text, Format = BarcodeFormat.QrCode });
+                items.Put(m_Values.IndexOf(text), new Barcode { RawValue = text });
             }
             return items;
         }

@@ -27,7 +27,6 @@ namespace Android.Support.V4.App
         internal int ContainerId { get; set; }
 
         public Android.App.Activity Activity { get; internal set; }
-        public Context Context => Activity;
         public FragmentManager FragmentManager { get; internal set; }
         public FragmentManager ChildFragmentManager => m_ChildFragmentManager ?? (m_ChildFragmentManager = new FragmentManager((FragmentActivity)Activity, this));
         public View View { get; internal set; }
@@ -35,8 +34,6 @@ namespace Android.Support.V4.App
         public bool HasOptionsMenu { get; set; }
         public bool IsResumed => State == Resumed;
         public Resources Resources => Activity.Resources;
-
-        public string GetString(int resId) => Resources.GetString(resId);
 
         /// <summary>Permissions are granted; the answer comes as on a device, after the request.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)

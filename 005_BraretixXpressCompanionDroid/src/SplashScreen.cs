@@ -79,13 +79,21 @@ namespace Braretix.XpressCompanion.Droid
             base.InitializationComplete();
         }
 
-        // Any scheme other than file or content leaves the hint null and starts the app normally.
+        // Any scheme other than file or content, or a file of the app's own data folder, leaves the
+        // hint null and starts the app normally.
         void ProcessIntent()
         {
             // Check if we need to process an Intent
             if ( this.Intent.Scheme == "file")
             {
                 var importFile = new File(this.Intent.Data.Path);
+                // A file in this app's own data folder is neither shared nor imported; the app then
+                // starts normally.
+                if (importFile.CanonicalPath.StartsWith(new File(ApplicationInfo.DataDir).CanonicalPath + "/"))
+                {
+                    return;
+                }
+
                 // Made world readable so the file store can open a file that belongs to another
                 // app's path.
                 importFile.SetReadable(true, false);

@@ -99,7 +99,7 @@ namespace Android.App
 
         public virtual LayoutInflater LayoutInflater => new LayoutInflater(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
-        public ApplicationInfo ApplicationInfo => new ApplicationInfo { LabelRes = Resources.GetIdentifier("app_name", "string", PackageName) };
+        public ApplicationInfo ApplicationInfo => new ApplicationInfo { LabelRes = Resources.GetIdentifier("app_name", "string", PackageName), DataDir = Device.Folder("data") };
         public View CurrentFocus => null;
 
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));

@@ -182,6 +182,7 @@ namespace Android.Content.PM
     public class ApplicationInfo : Java.Lang.Object
     {
         public int LabelRes { get; set; }
+        public string DataDir { get; set; }
     }
 
     public class PackageInfo : Java.Lang.Object

@@ -63,6 +63,9 @@ namespace Java.IO
         public string Path { get; private set; }
         public string AbsolutePath => Path;
 
+        /// <summary>The absolute path with "." and ".." resolved.</summary>
+        public string CanonicalPath => Path;
+
         public bool SetReadable(bool readable, bool ownerOnly) => true;
 
         public bool CreateNewFile()

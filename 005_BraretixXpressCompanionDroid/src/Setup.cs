@@ -34,12 +34,12 @@ namespace Braretix.XpressCompanion.Droid
 
 		protected override IMvxAndroidViewPresenter CreateViewPresenter()
 		{
-			// This instance is the one registered for injection, but a second, separate instance
-			// is returned to MvvmCross, so the two do not share state.
+			// The instance registered for injection is the one returned to MvvmCross, so both share
+			// its state.
 			var presenter = new ViewPagerRedirectPresenter(AndroidViewAssemblies);
 			Mvx.RegisterSingleton<IMvxAndroidViewPresenter>(presenter);
 
-			return new ViewPagerRedirectPresenter(AndroidViewAssemblies);
+			return presenter;
 		}
 
 		protected override void InitializeLastChance()

@@ -11,6 +11,7 @@ using MvvmCross.Platform.Droid.Platform;
 using MvvmCross.Plugins.Email;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Android.Support.V4.Content;
 
 namespace Braretix.XpressCompanion.Droid.Plugin
@@ -71,42 +72,50 @@ namespace Braretix.XpressCompanion.Droid.Plugin
             if (attachments != null)
             {
                 var uris = new List<IParcelable>();
+                var attachmentsWritten = new ManualResetEventSlim();
 
-                // Attachment files are written in this callback, and uris is read after it; if the
-                // dispatcher runs it later rather than at once, the list is still empty and no
-                // attachments are added.
+                // Attachment files are written in this callback, and uris is read after it; when the
+                // dispatcher runs it later rather than at once, this thread waits until it is done.
                 Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() =>
                     {
-                        foreach (var attachment in attachments)
+                        try
                         {
-                            using (var ms = new MemoryStream())
+                            foreach (var attachment in attachments)
                             {
-                                // Files go into the external cache under the attachment's own
-                                // name, so two attachments with the same name write to the same
-                                // file.
-                                var file = new Java.IO.File(Application.Context.ExternalCacheDir, attachment.FileName);
-                                file.CreateNewFile();
-                                using (var os = new Java.IO.FileOutputStream(file))
+                                using (var ms = new MemoryStream())
                                 {
-                                    attachment.Content.CopyTo(ms);
-                                    // The whole attachment is buffered in memory before writing,
-                                    // so memory use grows with the attachment size.
-                                    os.Write(ms.ToArray());
-                                }
-                                file.SetReadable(true, false);
+                                    // Files go into the external cache under the attachment's own
+                                    // name, so two attachments with the same name write to the same
+                                    // file.
+                                    var file = new Java.IO.File(Application.Context.ExternalCacheDir, attachment.FileName);
+                                    file.CreateNewFile();
+                                    using (var os = new Java.IO.FileOutputStream(file))
+                                    {
+                                        attachment.Content.CopyTo(ms);
+                                        // The whole attachment is buffered in memory before writing,
+                                        // so memory use grows with the attachment size.
+                                        os.Write(ms.ToArray());
+                                    }
+                                    file.SetReadable(true, false);
 
-                                //http://developer.android.com/reference/android/support/v4/content/FileProvider.html
-                                if ((int)Build.VERSION.SdkInt >= 24) //Build.VERSION_CODES.N
-                                {
-                                    uris.Add((IParcelable)FileProvider.GetUriForFile(Application.Context, FILE_PROVIDER_AUTHORITY, file));
-                                }
-                                else
-                                {
-                                    uris.Add((IParcelable)Android.Net.Uri.FromFile(file));
+                                    //http://developer.android.com/reference/android/support/v4/content/FileProvider.html
+                                    if ((int)Build.VERSION.SdkInt >= 24) //Build.VERSION_CODES.N
+                                    {
+                                        uris.Add((IParcelable)FileProvider.GetUriForFile(Application.Context, FILE_PROVIDER_AUTHORITY, file));
+                                    }
+                                    else
+                                    {
+                                        uris.Add((IParcelable)Android.Net.Uri.FromFile(file));
+                                    }
                                 }
                             }
                         }
+                        finally
+                        {
+                            attachmentsWritten.Set();
+                        }
                     });
+                attachmentsWritten.Wait();
 
                 if (uris.Any())
                 {

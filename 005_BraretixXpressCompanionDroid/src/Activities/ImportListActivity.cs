@@ -25,6 +25,11 @@ namespace Braretix.XpressCompanion.Droid.Activities
         /// </summary>
         private const int RequestImportStoragePermissionId = 10;
 
+        /// <summary>
+        /// Set once the import has been started, so later resumes do not start it again.
+        /// </summary>
+        private bool m_ImportStarted;
+
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
@@ -34,7 +39,7 @@ namespace Braretix.XpressCompanion.Droid.Activities
 
         /// <summary>
         /// Runs after every resume, so returning from the permission prompt or settings checks
-        /// again.
+        /// again; the import itself is started only once.
         /// </summary>
         protected override void OnPostResume()
         {
@@ -62,8 +67,9 @@ namespace Braretix.XpressCompanion.Droid.Activities
                             }).Show();
                 }
             }
-            else
+            else if (!m_ImportStarted)
             {
+                m_ImportStarted = true;
                 ViewModel.ImportDeviceListCommand.Execute(null);
             }
         }
@@ -76,6 +82,7 @@ namespace Braretix.XpressCompanion.Droid.Activities
                 // cancelled request, counts as denied.
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
+                    m_ImportStarted = true;
                     ViewModel.ImportDeviceListCommand.Execute(null);
                 }
                 else

@@ -463,6 +463,8 @@ namespace Android.Support.V4.Widget
 
         public void AddDrawerListener(IDrawerListener listener) => m_Listeners.Add(listener);
 
+        public void RemoveDrawerListener(IDrawerListener listener) => m_Listeners.Remove(listener);
+
         public bool IsDrawerOpen(int gravity) => m_Open;
 
         public void OpenDrawer(int gravity)

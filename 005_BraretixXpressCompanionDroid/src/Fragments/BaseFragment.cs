@@ -104,9 +104,10 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
             if (m_Toolbar != null)
             {
-                // Only the event handler is removed; the toggle stays registered as a drawer
-                // listener.
+                // The toggle leaves the drawer's listeners with its view, so the drawer does not
+                // keep one toggle per view ever created.
                 m_DrawerToggle.DrawerOpened -= OnDrawerOpened;
+                (ParentActivity as INavigationActivity).DrawerLayout.RemoveDrawerListener(m_DrawerToggle);
             }
         }
 

@@ -19,6 +19,11 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
         where TViewModel : BaseViewModel, IEditViewModel, IValidatableViewModel
     {
         /// <summary>
+        /// The dialog whose buttons already have their click handlers.
+        /// </summary>
+        private AlertDialog m_DialogWithClickHandlers;
+
+        /// <summary>
         /// Registers both buttons with null handlers so they appear; the real click handlers are
         /// attached in OnResume, which lets a click leave the dialog open.
         /// </summary>
@@ -46,10 +51,11 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs.Edition
             base.OnResume();
 
             // Buttons only exist once the dialog is shown, so handlers are attached here rather
-            // than in the builder.
+            // than in the builder, once per dialog however often it resumes.
             var dialog = Dialog as AlertDialog;
-            if (dialog != null)
+            if (dialog != null && dialog != m_DialogWithClickHandlers)
             {
+                m_DialogWithClickHandlers = dialog;
                 if (NegativeStringId > 0)
                 {
                     // We want to prevent automatic button dismissal in the dialog : we override the default behaviour.

@@ -127,8 +127,11 @@ namespace MvvmCross.Droid.Support.V4
 
 namespace MvvmCross.Droid.FullFragging.Fragments
 {
-    /// <summary>The native-fragment flavour; the app names it only in a type constraint.</summary>
-    public class MvxFragment : MvvmCross.Droid.Support.V4.MvxFragment
+    /// <summary>
+    /// The native-fragment flavour, not a support-library fragment; the app only imports its
+    /// namespace.
+    /// </summary>
+    public class MvxFragment : Java.Lang.Object
     {
     }
 }

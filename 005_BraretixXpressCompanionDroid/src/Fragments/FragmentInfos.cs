@@ -1,5 +1,5 @@
 using System;
-using MvvmCross.Droid.FullFragging.Fragments;
+using MvvmCross.Droid.Support.V4;
 using Android.Support.V4.App;
 using Braretix.XpressCompanion.Droid.Fragments.Dialogs;
 using MvvmCross.Droid.Shared.Fragments;

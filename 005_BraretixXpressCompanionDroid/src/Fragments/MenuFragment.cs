@@ -136,7 +136,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 			var readPermission = ContextCompat.CheckSelfPermission(Android.App.Application.Context, Android.Manifest.Permission.ReadExternalStorage);
 			var writePermission = ContextCompat.CheckSelfPermission(Android.App.Application.Context, Android.Manifest.Permission.WriteExternalStorage);
 
-			if (readPermission != Permission.Granted && writePermission != Permission.Granted)
+			if (readPermission != Permission.Granted || writePermission != Permission.Granted)
 			{
 				((Android.App.Activity)Activity).RunOnUiThread(() =>
 				{

@@ -268,8 +268,8 @@ namespace Braretix.XpressCompanion.Core.Services.Import
                     {
                         if ((int?)m_CsvDelimiter == currentCharacter || currentCharacter == CarriageReturn || currentCharacter == LineFeed)
                         {
-                            // Empty cells leave the field at its default. Invalid MAC or host ID
-                            // values are silently dropped, not rejected.
+                            // Empty cells leave the field at its default. Invalid MAC, host ID or
+                            // Manual Input values are silently dropped, not rejected.
                             if (csvTag.Length > 0)
                             {
                                 if (headerNameToPositionDictionary.ContainsKey(Hostname_Header) && index == headerNameToPositionDictionary[Hostname_Header])
@@ -287,7 +287,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
                                         csvDeviceData.HostId = csvTag.ToString().Trim();
                                 }
                                 else if (headerNameToPositionDictionary.ContainsKey(ManualInput_Header) && index == headerNameToPositionDictionary[ManualInput_Header])
-                                    csvDeviceData.IsFromManualInput = Boolean.Parse(csvTag.ToString().Trim());
+                                    csvDeviceData.IsFromManualInput = Boolean.TryParse(csvTag.ToString().Trim(), out var isFromManualInput) && isFromManualInput;
                             }
 
                             csvTag = new StringBuilder();
@@ -342,7 +342,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
                             csvDeviceData.HostId = hostId;
                     }
                     else if (headerNameToPositionDictionary.ContainsKey(ManualInput_Header) && index == headerNameToPositionDictionary[ManualInput_Header])
-                        csvDeviceData.IsFromManualInput = Boolean.Parse(csvTag.ToString().Trim());
+                        csvDeviceData.IsFromManualInput = Boolean.TryParse(csvTag.ToString().Trim(), out var isFromManualInput) && isFromManualInput;
                 }
                 csvDeviceDataList.Add(csvDeviceData);
             }

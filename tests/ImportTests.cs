@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Braretix.XpressCompanion.Core.Model;
@@ -39,12 +40,12 @@ namespace Braretix.XpressCompanion.Tests
         public async Task InvalidValuesAreDroppedAndEmptyRowsIgnored()
         {
             await StoreAsync();
-            var result = await ImportAsync("Hostname;Mac Address;Host ID\nAHU-1;00-1A-2B-3C-4D;XC1-nope\n;00:1a:2b:3c:4d:zz;\n;001A2B3C4D5F;\n");
+            var result = await ImportAsync("Hostname;Mac Address;Host ID;Manual Input\nAHU-1;00-1A-2B-3C-4D;XC1-nope;yes\n;00:1a:2b:3c:4d:zz;;\n;001A2B3C4D5F;;1");
 
             Assert.Equal((2, 1), (result.RecordImportedCount, result.RecordIgnoredCount));
             var kept = ProjectManager.Instance.Devices.First();
-            Assert.Equal(("AHU-1", null, null), (kept.Hostname, kept.MacAddress, kept.HostId));
-            Assert.Equal("00:1A:2B:3C:4D:5F", ProjectManager.Instance.Devices[1].MacAddress);
+            Assert.Equal(("AHU-1", null, null, false), (kept.Hostname, kept.MacAddress, kept.HostId, kept.IsFromManualInput));
+            Assert.Equal(("00:1A:2B:3C:4D:5F", false), (ProjectManager.Instance.Devices[1].MacAddress, ProjectManager.Instance.Devices[1].IsFromManualInput));
         }
 
         [Fact]
@@ -75,6 +76,44 @@ namespace Braretix.XpressCompanion.Tests
             Assert.Equal(new[] { ("AHU-1", "00:1A:2B:3C:4D:5E", HostId), ("AHU-2", "00:1A:2B:3C:4D:5F", null) },
                 ProjectManager.Instance.Devices.Select(d => (d.Hostname, d.MacAddress, d.HostId)));
             Assert.Equal(2, (await Core.Services.Database.ProjectDataService.Instance.GetDeviceListAsync()).Count);
+        }
+
+        [Fact]
+        public async Task RowsMatchingADeviceThatAnEarlierRowChangedLoseNothingAndKeepMemoryAndDatabaseAlike()
+        {
+            // One row finds the device by its hostname, the next by its MAC address: it is updated once.
+            await StoreAsync(new Device("00:1A:2B:3C:4D:5E") { Hostname = "AHU-1" });
+            var result = await ImportAsync($"Hostname,Mac Address,Host ID\nAHU-1,,\n,00:1A:2B:3C:4D:5E,{HostId}\n");
+
+            var stored = await Core.Services.Database.ProjectDataService.Instance.GetDeviceListAsync();
+            Assert.Equal(new[] { ("AHU-1", "00:1A:2B:3C:4D:5E", HostId) }, stored.Select(d => (d.Hostname, d.MacAddress, d.HostId)));
+            Assert.Equal(stored.Select(d => (d.Id, d.HostId)), ProjectManager.Instance.Devices.Select(d => (d.Id, d.HostId)));
+            Assert.Equal(1, result.RecordImportedCount);
+
+            // The second row finds, by its MAC address, the device that the first row deleted: it is added.
+            await StoreAsync(new Device("00:1A:2B:3C:4D:5E") { Hostname = "AHU-1" }, new Device("00:1A:2B:3C:4D:5F") { Hostname = "AHU-2" });
+            await ImportAsync("Hostname,Mac Address\nAHU-1,00:1A:2B:3C:4D:5F\nAHU-3,00:1A:2B:3C:4D:5E\n");
+
+            stored = await Core.Services.Database.ProjectDataService.Instance.GetDeviceListAsync();
+            Assert.Equal(new[] { ("AHU-1", "00:1A:2B:3C:4D:5F"), ("AHU-3", "00:1A:2B:3C:4D:5E") }, stored.Select(d => (d.Hostname, d.MacAddress)));
+            Assert.Equal(stored.Select(d => d.Id), ProjectManager.Instance.Devices.Select(d => d.Id));
+        }
+
+        [Fact]
+        public async Task AMergeThatFailsChangesNothingAndSaysSo()
+        {
+            await StoreAsync(new Device("00:1A:2B:3C:4D:5E") { Hostname = "AHU-1" });
+            var device = ProjectManager.Instance.Devices.Single();
+
+            // Another connection holds the database for writing, so the merge's delete fails.
+            using (var other = MvvmCross.Platform.Mvx.Resolve<MvvmCross.Plugins.Sqlite.IMvxSqliteConnectionFactory>().GetConnection("xpresscompanion.sqlite"))
+            {
+                other.BeginTransaction();
+                other.Execute("UPDATE Device SET HostId = HostId");
+                Assert.False(Core.Services.Database.ProjectDataService.Instance.MergeDeviceListTransaction(new List<Device>(), new List<Device>(), new List<int> { device.Id }));
+                other.Rollback();
+            }
+            Assert.Single(await Core.Services.Database.ProjectDataService.Instance.GetDeviceListAsync());
         }
 
         [Fact]

@@ -123,9 +123,11 @@ namespace Braretix.XpressCompanion.Core.Model
                     }
                 }
             }
-            // The merge is not wrapped in m_AsyncLock, so concurrent add, edit or remove calls can
-            // interleave with it.
-            result.RecordImportedCount = await MergeDeviceList(result.ImportedDevice);
+            // The merge holds m_AsyncLock, so add, edit or remove calls wait until it is done.
+            using (await m_AsyncLock.LockAsync())
+            {
+                result.RecordImportedCount = await MergeDeviceList(result.ImportedDevice);
+            }
 
             return result;
         }
@@ -186,6 +188,15 @@ namespace Braretix.XpressCompanion.Core.Model
                 Device deviceById = (string.IsNullOrEmpty(device.Hostname) == false && hostnameToDeviceIdDictionary.ContainsKey(device.Hostname)) ? idToDeviceDictionary[hostnameToDeviceIdDictionary[device.Hostname]] : null;
                 Device deviceByMacAddress = (string.IsNullOrEmpty(device.MacAddress) == false && macAddressToDeviceIdDictionary.ContainsKey(device.MacAddress)) ? idToDeviceDictionary[macAddressToDeviceIdDictionary[device.MacAddress]] : null;
 
+                // A stored device that an earlier row already updates keeps that row's values;
+                // this row only fills what they left empty.
+                Device updatedDevice = devicesToUpdate.FirstOrDefault(d => d.Id == deviceById?.Id || d.Id == deviceByMacAddress?.Id);
+                if (updatedDevice != null)
+                {
+                    updatedDevice.MergeWithDevice(device);
+                    continue;
+                }
+
                 // Both keys point to the same stored device, so it is simply updated in place.
                 if (deviceById != null && deviceByMacAddress != null && deviceById.Id == deviceByMacAddress.Id)
                 {
@@ -223,15 +234,16 @@ namespace Braretix.XpressCompanion.Core.Model
                 }
                 else if (deviceById != null && deviceByMacAddress == null)
                 {
-                    // Merge in the imported data
+                    // Merge in the imported data; a device already scheduled for deletion is not
+                    // updated, the merged data is inserted as a new row instead, as above.
                     device.MergeWithDevice(deviceById);
-                    devicesToUpdate.Add(device);
+                    (devicesToRemove.Contains(deviceById.Id) ? devicesToAdd : devicesToUpdate).Add(device);
                 }
                 else if (deviceById == null && deviceByMacAddress != null)
                 {
-                    // Merge in the imported data
+                    // Merge in the imported data, as above.
                     device.MergeWithDevice(deviceByMacAddress);
-                    devicesToUpdate.Add(device);
+                    (devicesToRemove.Contains(deviceByMacAddress.Id) ? devicesToAdd : devicesToUpdate).Add(device);
                 }
                 else if (!String.IsNullOrEmpty(device.Hostname) || !String.IsNullOrEmpty(device.MacAddress))
                 {

@@ -173,9 +173,12 @@ namespace Braretix.XpressCompanion.Core.Services.Database
         {
             await System.Threading.Tasks.Task.Run(() =>
             {
-                // Uses a separate synchronous connection on a worker thread; the returned
-                // deleted-row count is discarded.
-                return Mvx.Resolve<IMvxSqliteConnectionFactory>().GetConnection(DatabaseName, storeDateTimeAsTicks: true).DeleteAll<Device>();
+                // Uses a separate synchronous connection on a worker thread, closed once done; the
+                // returned deleted-row count is discarded.
+                using (SQLiteConnection connection = Mvx.Resolve<IMvxSqliteConnectionFactory>().GetConnection(DatabaseName, storeDateTimeAsTicks: true))
+                {
+                    return connection.DeleteAll<Device>();
+                }
             });
         }
 
@@ -189,9 +192,9 @@ namespace Braretix.XpressCompanion.Core.Services.Database
 
             using (SQLiteConnection transactionConnection = Mvx.Resolve<IMvxSqliteConnectionFactory>().GetConnection(DatabaseName, storeDateTimeAsTicks: true))
             {
-                transactionConnection.RunInTransaction(() =>
+                try
                 {
-                    try
+                    transactionConnection.RunInTransaction(() =>
                     {
                         foreach (int id in devicesToRemove)
                         {
@@ -199,16 +202,17 @@ namespace Braretix.XpressCompanion.Core.Services.Database
                         }
                         transactionConnection.InsertAll(devicesToAdd, runInTransaction: true);
                         transactionConnection.UpdateAll(devicesToUpdate, runInTransaction: true);
-                    }
-                    catch (Exception)
-                    {
-                        // The exception is swallowed here, so callers learn of a failure only
-                        // through the returned flag and must not touch the in-memory list when it
-                        // is false.
-                        transactionConnection.Rollback();
-                        transactionSuccessful = false;
-                    }
-                });
+                    });
+                }
+                catch (Exception)
+                {
+                    // RunInTransaction has rolled back before it rethrew; rolling back here too
+                    // does nothing more. The exception is swallowed here, so callers learn of a
+                    // failure only through the returned flag and must not touch the in-memory list
+                    // when it is false.
+                    transactionConnection.Rollback();
+                    transactionSuccessful = false;
+                }
             }
 
             return transactionSuccessful;

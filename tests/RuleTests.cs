@@ -63,10 +63,21 @@ namespace Braretix.XpressCompanion.Tests
             Assert.Equal(new[] { "hostname_validation_required_error", "hostname_validation_duplicate_error", null },
                 new string[] { null, "ahu-1", "ahu-2" }.Select(v => { hostname.Value = v; hostname.ApplyCommand.Execute(null); return hostname.Errors["Value"]; }));
 
+            // A screen restored with a taken value still refuses it.
+            hostname.Value = "ahu-1";
+            hostname.ReloadState(hostname.SaveState());
+            hostname.ApplyCommand.Execute(null);
+            Assert.Equal("hostname_validation_duplicate_error", hostname.Errors["Value"]);
+
             var mac = new EditMacAddressViewModel();
             mac.Init(new EditMacAddressViewModel.EditMacAddressNavObject { MacAddress = "00:1A:2B:3C:4D:5F" });
             Assert.Equal(new[] { "macaddress_validation_regex_error", "macaddress_validation_duplicate_error", null },
                 new[] { "00-1A", "001a2b3c4d5e", "00-1a-2b-3c-4d-5f" }.Select(v => { mac.Value = v; mac.ApplyCommand.Execute(null); return mac.Errors["Value"]; }));
+
+            mac.Value = "001a2b3c4d5e";
+            mac.ReloadState(mac.SaveState());
+            mac.ApplyCommand.Execute(null);
+            Assert.Equal("macaddress_validation_duplicate_error", mac.Errors["Value"]);
 
             var hostId = new EditHostIdViewModel();
             Assert.Equal(new[] { "hostid_validation_regex_error", null, null },

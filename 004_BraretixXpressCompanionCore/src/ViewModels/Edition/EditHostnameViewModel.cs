@@ -41,9 +41,13 @@ namespace Braretix.XpressCompanion.Core.ViewModels.Edition
             base.Start();
         }
 
+        /// <summary>
+        /// Runs after Init, which kept the original value for the duplicate rule; only the edited
+        /// value is restored.
+        /// </summary>
         public void ReloadState(EditHostnameNavObject savedState)
         {
-            Init(savedState);
+            Value = savedState.Hostname;
         }
 
         /// <summary>

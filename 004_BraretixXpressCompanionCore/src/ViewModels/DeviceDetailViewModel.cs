@@ -87,10 +87,11 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                 case NotifyCollectionChangedAction.Move:
                     foreach (var device in eventArgs.NewItems)
                     {
-                        // Matching is by id, since the replaced item is a new instance.
+                        // Matching is by id, since the replaced item is a new instance; as in
+                        // Start, a copy is shown.
                         if (Device.Id == ((Device)device).Id)
                         {
-                            this.Device = (Device)device;
+                            this.Device = ((Device)device).CopyDevice();
                         }
                     }
                     break;

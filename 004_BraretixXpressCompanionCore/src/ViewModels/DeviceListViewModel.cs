@@ -69,7 +69,16 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                     }
                     else
                     {
-                        await ScanDeviceAsync(vm.Id);
+                        // Logged as in AddController: an async lambda in a command has no caller
+                        // to observe its exceptions.
+                        try
+                        {
+                            await ScanDeviceAsync(vm.Id);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogManager.Error(this, ex);
+                        }
                     }
                 }
             });

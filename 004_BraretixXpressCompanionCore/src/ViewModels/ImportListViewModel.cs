@@ -28,8 +28,8 @@ namespace Braretix.XpressCompanion.Core.ViewModels
         private const string ImportErrorInvalidToastKey = "import_error_invalid_toast";
 
         /// <summary>
-        /// Holds the running import, so a second tap while it is pending waits on the same task
-        /// instead of starting another.
+        /// Holds the running import, so a second tap while it is pending neither starts another
+        /// nor reports the outcome a second time.
         /// </summary>
         private TaskCompletionSource<ImportResult> importTcs;
         /// <summary>
@@ -67,6 +67,11 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                                         this.importTcs.SetException(ex);
                                     }
                                 });
+                            }
+                            else
+                            {
+                                // The pending import reports its outcome and closes this screen.
+                                return;
                             }
                             try
                             {

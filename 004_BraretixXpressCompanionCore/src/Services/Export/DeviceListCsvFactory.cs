@@ -105,10 +105,11 @@ namespace Braretix.XpressCompanion.Core.Services.Export
                     else if (header == "Timestamp")
                         contentToBeAppended = "\"" + device.ScanDate.ToString() + "\"";
                     csvBuilder.Append(contentToBeAppended);
-                    // Every cell, including the last in a row, is followed by a comma, so each
-                    // data row ends with a trailing delimiter.
+                    // Every cell is followed by a comma; the one after the row's last cell is
+                    // taken off below, so a row has as many columns as the header line.
                     csvBuilder.Append(m_CsvDelimiter);
                 }
+                csvBuilder.Length--;
             }
 
             return csvBuilder.ToString();

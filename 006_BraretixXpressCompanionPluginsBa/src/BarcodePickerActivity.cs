@@ -117,7 +117,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
         CancellationTokenSource m_ForceFocusCancellation;
         AsyncLock m_ForceFocusCancellationLock = new AsyncLock();
         ScaleGestureDetector m_ScaleGestureDetector;
-        List<float> m_ZoomRatios;
+        List<float> m_ZoomRatios = new List<float>();
         float m_ZoomLevel = MinZoomRatio;
         DateTime m_LastZoomTime = DateTime.MinValue;
         bool m_UseFlash = false;
@@ -187,7 +187,8 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             m_Preview.OnPreviewStarted += (_, __) =>
             {
                 // The camera gives zoom ratios in hundredths, e.g. 150 becomes 1.5f. They are
-                // valid only while the preview runs and are cleared when it stops.
+                // valid only while the preview runs; before it starts and after it stops the list
+                // is empty.
                 m_ZoomRatios = m_CameraSource.ZoomRatios.Select(v => v.IntValue() / 100.0f).ToList();
                 m_FlashButton.Visibility = m_CameraSource.IsFlashSupported ? ViewStates.Visible : ViewStates.Gone;
 

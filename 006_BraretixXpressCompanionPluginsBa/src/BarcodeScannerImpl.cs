@@ -48,14 +48,14 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
 
         public Task<BarcodeScanResponse> ScanAsync(string valuePattern, string manualInputText, CancellationToken token)
         {
-            // m_TCS is cleared only after the activity result has been handled, so a second call
-            // before that throws.
+            // m_TCS is cleared when the activity result arrives, so a second call before that
+            // throws.
             if (m_TCS != null)
             {
                 throw new InvalidOperationException("Only one scan at a time is allowed.");
             }
 
-            m_TCS = new TaskCompletionSource<BarcodeScanResponse>();
+            var tcs = m_TCS = new TaskCompletionSource<BarcodeScanResponse>();
             var i = new Android.Content.Intent(Android.App.Application.Context, typeof(BarcodePickerActivity));
             i.PutExtra(ValuePatternKey, valuePattern);
             i.PutExtra(ManualInputTextKey, manualInputText);
@@ -68,7 +68,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 // the activity result comes back later, the TrySet calls do nothing.
                 m_CancellationRegistration = token.Register(() =>
                 {
-                    if (m_TCS.TrySetCanceled() == true)
+                    if (tcs.TrySetCanceled() == true)
                     {
                         LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning canceled from cancellation token");
                         DoOnActivity(activity => activity.FinishActivity(ScanRequestId), true);
@@ -76,14 +76,15 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 });
             }
 
-            return m_TCS.Task;
+            return tcs.Task;
         }
 
         protected override void ProcessMvxIntentResult(MvxIntentResultEventArgs result)
         {
             if (result.RequestCode == ScanRequestId)
             {
-                // The returned task is not awaited; failures are passed to m_TCS inside it.
+                // The returned task is not awaited; failures are passed to the scan's task inside
+                // it.
                 ManageResultAsync(result);
             }
             base.ProcessMvxIntentResult(result);
@@ -91,6 +92,13 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
 
         Task ManageResultAsync(MvxIntentResultEventArgs result)
         {
+            // The scan's task source and token registration are taken and cleared here, before its
+            // task completes, so the caller may start a new scan as soon as it has this result.
+            var tcs = m_TCS;
+            var cancellationRegistration = m_CancellationRegistration;
+            m_TCS = null;
+            m_CancellationRegistration = null;
+
             return Task.Run(() =>
             {
                 try
@@ -104,7 +112,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                         }
 
                         LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning completed (result=" + barcodeValue + ").");
-                        m_TCS.TrySetResult(new BarcodeScanResponse()
+                        tcs.TrySetResult(new BarcodeScanResponse()
                         {
                             barcodeValue = barcodeValue,
                             manualInputRequested = string.IsNullOrEmpty(barcodeValue) // If barcode is empty, manual input has been requested
@@ -116,13 +124,13 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                         // A cancel result with a token registered gives a canceled task. Without a
                         // token the caller gets an empty value instead, and manualInputRequested
                         // stays false.
-                        if (m_CancellationRegistration != null)
+                        if (cancellationRegistration != null)
                         {
-                            m_TCS.TrySetCanceled();
+                            tcs.TrySetCanceled();
                         }
                         else
                         {
-                            m_TCS.TrySetResult(new BarcodeScanResponse()
+                            tcs.TrySetResult(new BarcodeScanResponse()
                             {
                                 barcodeValue = string.Empty
                             });
@@ -131,14 +139,11 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 }
                 catch (Exception ex)
                 {
-                    m_TCS.TrySetException(ex);
+                    tcs.TrySetException(ex);
                 }
                 finally
                 {
-                    // Clearing the task source here lets a new scan start only after this result
-                    // has been fully handled.
-                    m_CancellationRegistration?.Dispose();
-                    m_TCS = null;
+                    cancellationRegistration?.Dispose();
                 }
             });
         }

@@ -18,7 +18,7 @@ namespace Braretix.XpressCompanion.Core.Model
         #region Singleton pattern
         private static ProjectManager m_Instance;
 
-        private static object m_Syncroot = new Object(); 
+        private static object m_SyncRoot = new Object(); 
 
         public static ProjectManager Instance
         {
@@ -26,7 +26,7 @@ namespace Braretix.XpressCompanion.Core.Model
             {
                 if (m_Instance == null)
                 {
-                    lock (m_Syncroot)
+                    lock (m_SyncRoot)
                     {
                         if (m_Instance == null)
                             m_Instance = new ProjectManager();
@@ -185,12 +185,12 @@ namespace Braretix.XpressCompanion.Core.Model
             // This provides both a resilient in-memory database and an up-to-date database.
             foreach (Device device in deviceList)
             {
-                Device deviceById = (string.IsNullOrEmpty(device.Hostname) == false && hostnameToDeviceIdDictionary.ContainsKey(device.Hostname)) ? idToDeviceDictionary[hostnameToDeviceIdDictionary[device.Hostname]] : null;
+                Device deviceByHostname = (string.IsNullOrEmpty(device.Hostname) == false && hostnameToDeviceIdDictionary.ContainsKey(device.Hostname)) ? idToDeviceDictionary[hostnameToDeviceIdDictionary[device.Hostname]] : null;
                 Device deviceByMacAddress = (string.IsNullOrEmpty(device.MacAddress) == false && macAddressToDeviceIdDictionary.ContainsKey(device.MacAddress)) ? idToDeviceDictionary[macAddressToDeviceIdDictionary[device.MacAddress]] : null;
 
                 // A stored device that an earlier row already updates keeps that row's values;
                 // this row only fills what they left empty.
-                Device updatedDevice = devicesToUpdate.FirstOrDefault(d => d.Id == deviceById?.Id || d.Id == deviceByMacAddress?.Id);
+                Device updatedDevice = devicesToUpdate.FirstOrDefault(d => d.Id == deviceByHostname?.Id || d.Id == deviceByMacAddress?.Id);
                 if (updatedDevice != null)
                 {
                     updatedDevice.MergeWithDevice(device);
@@ -198,29 +198,29 @@ namespace Braretix.XpressCompanion.Core.Model
                 }
 
                 // Both keys point to the same stored device, so it is simply updated in place.
-                if (deviceById != null && deviceByMacAddress != null && deviceById.Id == deviceByMacAddress.Id)
+                if (deviceByHostname != null && deviceByMacAddress != null && deviceByHostname.Id == deviceByMacAddress.Id)
                 {
                     // Merge in the imported data
-                    device.MergeWithDevice(deviceById);
+                    device.MergeWithDevice(deviceByHostname);
                     devicesToUpdate.Add(device);
                 }
-                else if (deviceById != null && deviceByMacAddress != null && deviceById.Id != deviceByMacAddress.Id)
+                else if (deviceByHostname != null && deviceByMacAddress != null && deviceByHostname.Id != deviceByMacAddress.Id)
                 {
                     // The hostname and MAC address match different stored devices. The
                     // hostname-matched device is removed and the MAC-matched one absorbs the
                     // import, so one row survives.
-                    if(!devicesToRemove.Contains(deviceById.Id) && !devicesToRemove.Contains(deviceByMacAddress.Id))
+                    if(!devicesToRemove.Contains(deviceByHostname.Id) && !devicesToRemove.Contains(deviceByMacAddress.Id))
                     { 
-                        devicesToRemove.Add(deviceById.Id);
+                        devicesToRemove.Add(deviceByHostname.Id);
                         // Merge in the imported data
                         device.MergeWithDevice(deviceByMacAddress);
                         devicesToUpdate.Add(device);
                     }
                     else
                     {
-                        if (devicesToRemove.Contains(deviceById.Id))
+                        if (devicesToRemove.Contains(deviceByHostname.Id))
                         {
-                            device.MergeWithDevice(deviceById);
+                            device.MergeWithDevice(deviceByHostname);
                         }
                         else if (devicesToRemove.Contains(deviceByMacAddress.Id))
                         {
@@ -232,14 +232,14 @@ namespace Braretix.XpressCompanion.Core.Model
                         devicesToAdd.Add(device);
                     }
                 }
-                else if (deviceById != null && deviceByMacAddress == null)
+                else if (deviceByHostname != null && deviceByMacAddress == null)
                 {
                     // Merge in the imported data; a device already scheduled for deletion is not
                     // updated, the merged data is inserted as a new row instead, as above.
-                    device.MergeWithDevice(deviceById);
-                    (devicesToRemove.Contains(deviceById.Id) ? devicesToAdd : devicesToUpdate).Add(device);
+                    device.MergeWithDevice(deviceByHostname);
+                    (devicesToRemove.Contains(deviceByHostname.Id) ? devicesToAdd : devicesToUpdate).Add(device);
                 }
-                else if (deviceById == null && deviceByMacAddress != null)
+                else if (deviceByHostname == null && deviceByMacAddress != null)
                 {
                     // Merge in the imported data, as above.
                     device.MergeWithDevice(deviceByMacAddress);
@@ -249,7 +249,7 @@ namespace Braretix.XpressCompanion.Core.Model
                 {
                     // Always true here, since the branches above cover every case where a match
                     // exists.
-                    if (deviceById == null && deviceByMacAddress == null)
+                    if (deviceByHostname == null && deviceByMacAddress == null)
                     {
                         devicesToAdd.Add(device);
                     }

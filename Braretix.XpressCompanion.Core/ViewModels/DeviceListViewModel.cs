@@ -191,14 +191,14 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                 }
                 catch (DuplicateDeviceMacAddressException ex)
                 {
-                    var c = new ConfirmConfig
+                    var duplicateDeviceAlertOptions = new ConfirmConfig
                     {
                         Title = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Title),
                         Message = string.Format(Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Message), ex.MacAddress),
                         CancelText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Cancel),
                         OkText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Ok)
                     };
-                    if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(c))
+                    if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(duplicateDeviceAlertOptions))
                     {
                         ShowViewModel<DeviceDetailViewModel>(new DeviceDetailViewModel.DeviceDetailNavObject
                         {
@@ -353,14 +353,14 @@ namespace Braretix.XpressCompanion.Core.ViewModels
             }
             catch (DuplicateDeviceHostnameException ex)
             {
-                var c = new ConfirmConfig
+                var duplicateDeviceAlertOptions = new ConfirmConfig
                 {
                     Title = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_Hostname_Title),
                     Message = string.Format(Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_Hostname_Message), ex.Hostname),
                     CancelText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_Hostname_Cancel),
                     OkText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_Hostname_Ok)
                 };
-                if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(c))
+                if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(duplicateDeviceAlertOptions))
                 {
                     ShowViewModel<DeviceDetailViewModel>(new DeviceDetailViewModel.DeviceDetailNavObject
                     {
@@ -370,14 +370,14 @@ namespace Braretix.XpressCompanion.Core.ViewModels
             }
             catch (DuplicateDeviceMacAddressException ex)
             {
-                var c = new ConfirmConfig
+                var duplicateDeviceAlertOptions = new ConfirmConfig
                 {
                     Title = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Title),
                     Message = string.Format(Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Message), ex.MacAddress),
                     CancelText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Cancel),
                     OkText = Mvx.Resolve<IResourceLoader>().GetString(Resource_DuplicateDeviceAlert_MacAddress_Ok)
                 };
-                if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(c))
+                if (await Mvx.Resolve<IUserDialogs>().ConfirmAsync(duplicateDeviceAlertOptions))
                 {
                     ShowViewModel<DeviceDetailViewModel>(new DeviceDetailViewModel.DeviceDetailNavObject
                     {

@@ -31,7 +31,7 @@ namespace Braretix.XpressCompanion.Core.ViewModels
         /// Holds the running import, so a second tap while it is pending neither starts another
         /// nor reports the outcome a second time.
         /// </summary>
-        private TaskCompletionSource<ImportResult> importTcs;
+        private TaskCompletionSource<ImportResult> m_ImportTcs;
         /// <summary>
         /// ImportDeviceList MvxCommand
         /// </summary>
@@ -45,9 +45,9 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                             Mvx.Resolve<IUserDialogs>().ShowLoading(Mvx.Resolve<IResourceLoader>().GetString(ImportLoadingMessageKey));
                             // A new import starts only when none exists or the previous one has
                             // finished.
-                            if (this.importTcs == null || this.importTcs.Task.IsCanceled || this.importTcs.Task.IsCompleted || this.importTcs.Task.IsFaulted)
+                            if (this.m_ImportTcs == null || this.m_ImportTcs.Task.IsCanceled || this.m_ImportTcs.Task.IsCompleted || this.m_ImportTcs.Task.IsFaulted)
                             {
-                                this.importTcs = new TaskCompletionSource<ImportResult>();
+                                this.m_ImportTcs = new TaskCompletionSource<ImportResult>();
 
                                 // The outcome, including failures, is stored in the completion
                                 // source, so the errors surface below when it is awaited.
@@ -56,15 +56,15 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                                     try
                                     {
                                         var importResult = await ProjectManager.Instance.ImportDeviceListAsync();
-                                        this.importTcs.SetResult(importResult);
+                                        this.m_ImportTcs.SetResult(importResult);
                                     }
-                                    catch (HostnameNotFoundException hex)
+                                    catch (HostnameNotFoundException ex)
                                     {
-                                        this.importTcs.SetException(hex);
+                                        this.m_ImportTcs.SetException(ex);
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        this.importTcs.SetException(ex);
+                                        this.m_ImportTcs.SetException(ex);
                                     }
                                 });
                             }
@@ -75,20 +75,20 @@ namespace Braretix.XpressCompanion.Core.ViewModels
                             }
                             try
                             {
-                                await this.importTcs.Task;
+                                await this.m_ImportTcs.Task;
                                 // After a successful await the task is completed, so Result can be
                                 // read without blocking.
-                                if (this.importTcs.Task.IsCompleted)
+                                if (this.m_ImportTcs.Task.IsCompleted)
                                 {
                                     // A zero ignored count shows the plain success toast; any
                                     // ignored records switch to the toast that shows both counts.
-                                    if (this.importTcs.Task.Result.RecordIgnoredCount <= 0)
+                                    if (this.m_ImportTcs.Task.Result.RecordIgnoredCount <= 0)
                                     {
-                                        Mvx.Resolve<ILogger>().Toast(this, string.Empty, string.Format(Mvx.Resolve<IResourceLoader>().GetString(ImportSuccessToastKey), this.importTcs.Task.Result.RecordImportedCount));
+                                        Mvx.Resolve<ILogger>().Toast(this, string.Empty, string.Format(Mvx.Resolve<IResourceLoader>().GetString(ImportSuccessToastKey), this.m_ImportTcs.Task.Result.RecordImportedCount));
                                     }
                                     else
                                     {
-                                        Mvx.Resolve<ILogger>().Toast(this, string.Empty, string.Format(Mvx.Resolve<IResourceLoader>().GetString(ImportSuccessWithIgnoreToastKey), this.importTcs.Task.Result.RecordImportedCount, this.importTcs.Task.Result.RecordIgnoredCount));
+                                        Mvx.Resolve<ILogger>().Toast(this, string.Empty, string.Format(Mvx.Resolve<IResourceLoader>().GetString(ImportSuccessWithIgnoreToastKey), this.m_ImportTcs.Task.Result.RecordImportedCount, this.m_ImportTcs.Task.Result.RecordIgnoredCount));
                                     }
                                 }
                             }

@@ -23,7 +23,7 @@ namespace Braretix.XpressCompanion.Core.Services.Export
         /// </summary>
         private static ExportManager m_Instance;
 
-        private static object m_Syncroot = new object();
+        private static object m_SyncRoot = new object();
 
         /// <summary>
         /// Device list CSV builder.
@@ -53,7 +53,7 @@ namespace Braretix.XpressCompanion.Core.Services.Export
             {
                 if (m_Instance == null)
                 {
-                    lock (m_Syncroot)
+                    lock (m_SyncRoot)
                     {
                         if (m_Instance == null)
                             m_Instance = new ExportManager();

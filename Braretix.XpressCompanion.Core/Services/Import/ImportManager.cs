@@ -27,7 +27,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
             {
                 if (m_Instance == null)
                 {
-                    lock (m_Syncroot)
+                    lock (m_SyncRoot)
                     {
                         if (m_Instance == null)
                             m_Instance = new ImportManager();
@@ -40,7 +40,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
 
         #region Private properties
         private static ImportManager m_Instance;
-        private static object m_Syncroot = new object();
+        private static object m_SyncRoot = new object();
         private const char EscapeChar = '"';
         private const char CarriageReturn = '\r';
         private const char LineFeed = '\n';
@@ -193,7 +193,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
 
                     // In the header a doubled quote just toggles quoting twice, so "a""b" reads as
                     // ab. Only the data parser turns "" into a literal quote.
-                    if (!isEscaping && (int?)m_CsvDelimiter == currentCharacter)
+                    if (!isEscaping && m_CsvDelimiter == currentCharacter)
                     {
                         headerFields.Add(headerTag.ToString().Trim());
                         headerTag = new StringBuilder();
@@ -266,7 +266,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
                 {
                     if (!isEscaping)
                     {
-                        if ((int?)m_CsvDelimiter == currentCharacter || currentCharacter == CarriageReturn || currentCharacter == LineFeed)
+                        if (m_CsvDelimiter == currentCharacter || currentCharacter == CarriageReturn || currentCharacter == LineFeed)
                         {
                             // Empty cells leave the field at its default. Invalid MAC, host ID or
                             // Manual Input values are silently dropped, not rejected.
@@ -284,7 +284,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
                                 {
                                     var hostId = csvTag.ToString().Trim();
                                     if (HostIdValid(hostId))
-                                        csvDeviceData.HostId = csvTag.ToString().Trim();
+                                        csvDeviceData.HostId = hostId;
                                 }
                                 else if (headerNameToPositionDictionary.ContainsKey(ManualInput_Header) && index == headerNameToPositionDictionary[ManualInput_Header])
                                     csvDeviceData.IsFromManualInput = Boolean.TryParse(csvTag.ToString().Trim(), out var isFromManualInput) && isFromManualInput;
@@ -294,7 +294,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
 
                             // A delimiter moves to the next column. A line break falls through and
                             // ends the row.
-                            if ((int?)m_CsvDelimiter == currentCharacter)
+                            if (m_CsvDelimiter == currentCharacter)
                             {
                                 index++;
                                 isPreviousCellACarriageReturnOrLineFeed = currentCharacter == CarriageReturn || currentCharacter == LineFeed;
@@ -318,7 +318,7 @@ namespace Braretix.XpressCompanion.Core.Services.Import
 
                 // Every character that is not a line break clears the flag, including quote
                 // characters and escaped quotes.
-                isPreviousCellACarriageReturnOrLineFeed = currentCharacter == '\r' || currentCharacter == '\n';
+                isPreviousCellACarriageReturnOrLineFeed = currentCharacter == CarriageReturn || currentCharacter == LineFeed;
             }
 
             // Flushes the last row when the content does not end with a line break. This

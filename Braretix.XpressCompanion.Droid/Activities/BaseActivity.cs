@@ -60,13 +60,13 @@ namespace Braretix.XpressCompanion.Droid.Activities
             // When we display a dialog, we need to insert it inside the container frame.
 
             // In order to display over other elements, it's needed to be in the Fragment Manager stack
-            // So we launch a transaction; BaseDialogFragmentBackStackTag is essential for the Fragment manager history update
+            // So we launch a transaction; BaseDialogFragment.BackStackTag is essential for the Fragment manager history update
             // It's used like an identifier
             var transaction = SupportFragmentManager.BeginTransaction();
 
             // This name must match the one popped in DismissDialog, otherwise dismissal no longer
             // finds the entry.
-            transaction.AddToBackStack("BaseDialogFragmentBackStackTag");
+            transaction.AddToBackStack(BaseDialogFragment.BackStackTag);
 
             // We show the fragment over the frame layout.
             dialog.Show(transaction, tag);
@@ -75,7 +75,7 @@ namespace Braretix.XpressCompanion.Droid.Activities
         protected void DismissDialog()
         {
             // We hide the dialog.
-            SupportFragmentManager.PopBackStack("BaseDialogFragmentBackStackTag", (int)PopBackStackFlags.Inclusive);
+            SupportFragmentManager.PopBackStack(BaseDialogFragment.BackStackTag, (int)PopBackStackFlags.Inclusive);
         }
 
         public void HideSoftKeyboard()

@@ -117,7 +117,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
             base.OnConfigurationChanged(newConfig);
             if (m_Toolbar != null)
             {
-                ((ActionBarDrawerToggle)m_DrawerToggle).OnConfigurationChanged(newConfig);
+                m_DrawerToggle.OnConfigurationChanged(newConfig);
             }
         }
 
@@ -126,7 +126,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
             base.OnActivityCreated(savedInstanceState);
             if (m_Toolbar != null)
             {
-                ((ActionBarDrawerToggle)m_DrawerToggle).SyncState();
+                m_DrawerToggle.SyncState();
             }
         }
 
@@ -138,7 +138,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
             if (Activity.CurrentFocus != null)
             {
                 InputMethodManager inputManager = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-                inputManager.HideSoftInputFromWindow(Activity.CurrentFocus.WindowToken, 0);
+                inputManager.HideSoftInputFromWindow(Activity.CurrentFocus.WindowToken, HideSoftInputFlags.None);
                 Activity.CurrentFocus.ClearFocus();
             }
         }

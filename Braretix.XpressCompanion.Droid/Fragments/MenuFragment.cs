@@ -84,7 +84,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 		public bool OnNavigationItemSelected(IMenuItem item)
 		{
-			((Android.App.Activity)Activity).RunOnUiThread(async () => await NavigateAsync(item));
+			Activity.RunOnUiThread(async () => await NavigateAsync(item));
 			// Returning true marks the event as handled.
 			return true;
 		}
@@ -138,19 +138,19 @@ namespace Braretix.XpressCompanion.Droid.Fragments
 
 			if (readPermission != Permission.Granted || writePermission != Permission.Granted)
 			{
-				((Android.App.Activity)Activity).RunOnUiThread(() =>
+				Activity.RunOnUiThread(() =>
 				{
 					var requestPermissions = new[] { Android.Manifest.Permission.ReadExternalStorage, Android.Manifest.Permission.WriteExternalStorage };
 					// If neither permission needs a rationale, the system dialog is shown
 					// directly. Otherwise a snackbar explains first and requests on OK.
-					if (!ActivityCompat.ShouldShowRequestPermissionRationale((Android.App.Activity)Activity, Android.Manifest.Permission.ReadExternalStorage) &&
-						!ActivityCompat.ShouldShowRequestPermissionRationale((Android.App.Activity)Activity, Android.Manifest.Permission.WriteExternalStorage))
+					if (!ActivityCompat.ShouldShowRequestPermissionRationale(Activity, Android.Manifest.Permission.ReadExternalStorage) &&
+						!ActivityCompat.ShouldShowRequestPermissionRationale(Activity, Android.Manifest.Permission.WriteExternalStorage))
 					{
 						RequestPermissions(requestPermissions, RequestStoragePermissionId);
 						return;
 					}
 
-					Snackbar.Make(((Android.App.Activity)Activity).FindViewById(Resource.Id.main_frame),
+					Snackbar.Make(Activity.FindViewById(Resource.Id.main_frame),
 						Resource.String.permission_storage_export_rationale_request, Snackbar.LengthIndefinite)
 						.SetAction(Android.Resource.String.Ok, v => RequestPermissions(requestPermissions, RequestStoragePermissionId))
 						.Show();

@@ -99,13 +99,13 @@ namespace Braretix.XpressCompanion.Droid.Plugin
                                     file.SetReadable(true, false);
 
                                     //http://developer.android.com/reference/android/support/v4/content/FileProvider.html
-                                    if ((int)Build.VERSION.SdkInt >= 24) //Build.VERSION_CODES.N
+                                    if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                                     {
-                                        uris.Add((IParcelable)FileProvider.GetUriForFile(Application.Context, FILE_PROVIDER_AUTHORITY, file));
+                                        uris.Add(FileProvider.GetUriForFile(Application.Context, FILE_PROVIDER_AUTHORITY, file));
                                     }
                                     else
                                     {
-                                        uris.Add((IParcelable)Android.Net.Uri.FromFile(file));
+                                        uris.Add(Android.Net.Uri.FromFile(file));
                                     }
                                 }
                             }
@@ -121,7 +121,7 @@ namespace Braretix.XpressCompanion.Droid.Plugin
                 {
                     emailIntent.PutParcelableArrayListExtra(Intent.ExtraStream, uris);
 
-                    if ((int)Build.VERSION.SdkInt >= 24) //Build.VERSION_CODES.N
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                     {
                         // The content URIs can only be read by the mail app if this grant flag is
                         // set.

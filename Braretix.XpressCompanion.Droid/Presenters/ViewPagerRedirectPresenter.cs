@@ -13,7 +13,7 @@ namespace Braretix.XpressCompanion.Droid.Presenters
     /// </summary>
     public class ViewPagerRedirectPresenter : MvxFragmentsPresenter
     {
-        public ViewPagerRedirectPresenter(IEnumerable<Assembly> AndroidViewAssemblies) : base(AndroidViewAssemblies)
+        public ViewPagerRedirectPresenter(IEnumerable<Assembly> androidViewAssemblies) : base(androidViewAssemblies)
         {
         }
 

@@ -89,7 +89,7 @@ namespace Braretix.XpressCompanion.Droid.Fragments.Dialogs
 		{
 		}
 
-		protected virtual void OnItemSelected(int p)
+		protected virtual void OnItemSelected(int which)
 		{
 		}
 

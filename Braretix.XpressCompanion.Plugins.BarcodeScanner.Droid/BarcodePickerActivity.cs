@@ -163,14 +163,14 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
 
             // Both extras are optional; without a pattern every QR code is accepted, and without
             // manual-input text there is no menu entry.
-            if (Intent.HasExtra("BarcodePickerBarcodePattern") == true)
+            if (Intent.HasExtra(BarcodeScannerImpl.ValuePatternKey) == true)
             {
-                m_BarcodeValuePattern = Intent.Extras.GetString("BarcodePickerBarcodePattern");
+                m_BarcodeValuePattern = Intent.Extras.GetString(BarcodeScannerImpl.ValuePatternKey);
             }
 
-            if (Intent.HasExtra("ManualInputText") == true)
+            if (Intent.HasExtra(BarcodeScannerImpl.ManualInputTextKey) == true)
             {
-                m_ManualInputText = Intent.Extras.GetString("ManualInputText");
+                m_ManualInputText = Intent.Extras.GetString(BarcodeScannerImpl.ManualInputTextKey);
             }
 
             SetContentView(Resource.Layout.barcode_picker_layout);
@@ -338,7 +338,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
 
         void RequestCameraPermission()
         {
-            LogManager.Trace(this, "myDCBarcodeScanner", "Camera permission is not granted. Requesting permission");
+            LogManager.Trace(this, LoggerNameProvider.Default, "Camera permission is not granted. Requesting permission");
 
             var permissions = new[] { Android.Manifest.Permission.Camera };
 
@@ -359,7 +359,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
         {
             if (requestCode != RequestCameraId)
             {
-                LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Debug, string.Format("Got unexpected permission result: {0}", requestCode));
+                LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Debug, string.Format("Got unexpected permission result: {0}", requestCode));
                 base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
                 return;
             }
@@ -368,7 +368,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             // as a denial.
             if (grantResults.Length != 0 && grantResults[0] == Permission.Granted)
             {
-                LogManager.Trace(this, "myDCBarcodeScanner", "Camera permission granted - initialize the camera source");
+                LogManager.Trace(this, LoggerNameProvider.Default, "Camera permission granted - initialize the camera source");
                 CreateCameraSource();
                 return;
             }
@@ -376,7 +376,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             var resultMessage = string.Format("Permission not granted: results len = {0} Result code = ", grantResults.Length);
             resultMessage += (grantResults.Length != 0) ? grantResults[0].ToString() : @"(empty)";
 
-            LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Error, resultMessage);
+            LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Error, resultMessage);
             // Without camera permission the screen is useless, so closing the dialog ends the
             // activity with no result, which the caller sees as a cancellation.
             new AlertDialog.Builder(this)
@@ -401,7 +401,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             // suggests the download cannot finish.
             if (barcodeDetector.IsOperational == false)
             {
-                LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Warn, "Detector dependencies are not yet available.");
+                LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Warn, "Detector dependencies are not yet available.");
                 var lowStorageFilter = new IntentFilter(Android.Content.Intent.ActionDeviceStorageLow);
                 var lowStorage = RegisterReceiver(null, lowStorageFilter);
                 if (lowStorage != null)
@@ -450,7 +450,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 }
                 catch (Exception ex)
                 {
-                    LogManager.Error(this, "myDCBarcodeScanner", ex, "Unable to start camera source.");
+                    LogManager.Error(this, LoggerNameProvider.Default, ex, "Unable to start camera source.");
                     // When the start fails the source is released and cleared, so later resumes do
                     // not try it again.
                     m_CameraSource.Release();
@@ -463,8 +463,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
         {
             // A non-short-circuit OR is used so the tap detector, the scale detector and the base
             // handler all see every event.
-            var result = m_GestureDetector.OnTouchEvent(e) | m_ScaleGestureDetector.OnTouchEvent(e) | base.OnTouchEvent(e);
-            return result;
+            return m_GestureDetector.OnTouchEvent(e) | m_ScaleGestureDetector.OnTouchEvent(e) | base.OnTouchEvent(e);
         }
 
         /// <summary>
@@ -472,7 +471,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
         /// then goes back to continuous focus. A failed focus goes back at once. Without a running
         /// preview the task completes straight away.
         /// </summary>
-        System.Threading.Tasks.Task ForceFocusAsync(PointF pt, int duration, CancellationToken token)
+        System.Threading.Tasks.Task ForceFocusAsync(PointF point, int duration, CancellationToken token)
         {
             if (m_IsPreviewStarted == true)
             {
@@ -481,13 +480,13 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 {
                     m_CameraSource.SetFocusMode(Android.Hardware.Camera.Parameters.FocusModeAuto);
                     m_CameraSource.CancelAutoFocus();
-                    var ptInCameraPreview = m_Preview.GetLocationInCameraPreview(pt);
-                    m_CameraSource.SetFocusLocation(ptInCameraPreview);
+                    var pointInCameraPreview = m_Preview.GetLocationInCameraPreview(point);
+                    m_CameraSource.SetFocusLocation(pointInCameraPreview);
                     m_CameraSource.AutoFocus(new AutoFocusCallback(success =>
                     {
-                        using (var h = new Handler(Looper.MainLooper))
+                        using (var handler = new Handler(Looper.MainLooper))
                         {
-                            h.PostDelayed(() =>
+                            handler.PostDelayed(() =>
                             {
                                 // A newer tap has taken over the camera focus, so this request
                                 // must not switch the focus mode back underneath it.
@@ -510,9 +509,9 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 }
                 catch (Exception ex)
                 {
-                    if (ex is AggregateException agregateException)
+                    if (ex is AggregateException aggregateException)
                     {
-                        tcs.TrySetException(agregateException.InnerExceptions);
+                        tcs.TrySetException(aggregateException.InnerExceptions);
                     }
                     else
                     {
@@ -546,8 +545,8 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             // Picks the index of the supported ratio closest to the requested zoom, because the
             // camera takes only ratio-table indices. For a table of [1.0, 1.5, 2.0], a request of
             // 1.6 chooses index 1.
-            var indexOfNearestValue = (from v in m_ZoomRatios.Select((value, index) => new { Value = value, Index = index })
-                                       select v).Aggregate((x, y) => (Math.Abs(x.Value - zoom) < Math.Abs(y.Value - zoom)) ? x : y).Index;
+            var indexOfNearestValue = m_ZoomRatios.Select((value, index) => new { Value = value, Index = index })
+                                      .Aggregate((x, y) => (Math.Abs(x.Value - zoom) < Math.Abs(y.Value - zoom)) ? x : y).Index;
             if (m_CameraSource.SetZoom(indexOfNearestValue) == true)
             {
                 m_LastZoomTime = DateTime.UtcNow;
@@ -580,9 +579,9 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 {
                     Vibrate(VibrationDuration);
                 }
-                var i = new Android.Content.Intent();
-                i.PutExtra("BarcodePickerActivityResult", value);
-                SetResult(Result.Ok, i);
+                var intent = new Android.Content.Intent();
+                intent.PutExtra(BarcodeScannerImpl.ScanResultKey, value);
+                SetResult(Result.Ok, intent);
                 Finish();
             });
         }

@@ -56,11 +56,11 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             }
 
             var tcs = m_TCS = new TaskCompletionSource<BarcodeScanResponse>();
-            var i = new Android.Content.Intent(Android.App.Application.Context, typeof(BarcodePickerActivity));
-            i.PutExtra(ValuePatternKey, valuePattern);
-            i.PutExtra(ManualInputTextKey, manualInputText);
+            var intent = new Android.Content.Intent(Android.App.Application.Context, typeof(BarcodePickerActivity));
+            intent.PutExtra(ValuePatternKey, valuePattern);
+            intent.PutExtra(ManualInputTextKey, manualInputText);
 
-            StartActivityForResult(ScanRequestId, i);
+            StartActivityForResult(ScanRequestId, intent);
 
             if (token != CancellationToken.None)
             {
@@ -70,7 +70,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                 {
                     if (tcs.TrySetCanceled() == true)
                     {
-                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning canceled from cancellation token");
+                        LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Info, "Barcode scanning canceled from cancellation token");
                         DoOnActivity(activity => activity.FinishActivity(ScanRequestId), true);
                     }
                 });
@@ -111,7 +111,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                             barcodeValue = result.Data.GetStringExtra(BarcodeScannerImpl.ScanResultKey);
                         }
 
-                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning completed (result=" + barcodeValue + ").");
+                        LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Info, "Barcode scanning completed (result=" + barcodeValue + ").");
                         tcs.TrySetResult(new BarcodeScanResponse()
                         {
                             barcodeValue = barcodeValue,
@@ -120,7 +120,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
                     }
                     else
                     {
-                        LogManager.Trace(this, "myDCBarcodeScanner", LogLevel.Info, "Barcode scanning canceled.");
+                        LogManager.Trace(this, LoggerNameProvider.Default, LogLevel.Info, "Barcode scanning canceled.");
                         // A cancel result with a token registered gives a canceled task. Without a
                         // token the caller gets an empty value instead, and manualInputRequested
                         // stays false.

@@ -37,9 +37,9 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
 
         public Tracker Create(Java.Lang.Object item)
         {
-            var barCode = (Barcode)item;
+            var barcode = (Barcode)item;
 
-            if (barCode == null)
+            if (barcode == null)
             {
                 return new Tracker();
             }
@@ -49,7 +49,7 @@ namespace Braretix.XpressCompanion.Plugins.BarcodeScanner.Droid
             {
                 // IsMatch finds a match anywhere in the value; the pattern needs its own ^ and $
                 // anchors to require a full match.
-                if (m_ValuePattern.IsMatch(barCode.RawValue) == false)
+                if (m_ValuePattern.IsMatch(barcode.RawValue) == false)
                 {
                     return new Tracker();
                 }
